@@ -1,0 +1,63 @@
+using UnityEngine;
+using System;
+using Assets.SimpleAndroidNotifications;
+
+public class cLocalNotification : Singleton <cLocalNotification>
+{
+
+	public cLocalNotification ()
+	{
+	}
+
+	public void Open()
+	{
+
+		// Cancels first so each Open replaces, rather than adds to, pending reminders.
+		CancelNotifications();
+		RegisterNotifications();
+
+	}
+
+	public void Close()
+	{
+
+	}
+
+	public void CancelNotifications()
+	{
+		Assets.SimpleAndroidNotifications.NotificationManager.CancelAll();
+	}
+
+	public void RegisterNotifications()
+	{
+	}
+
+	public void CreateHourlyBonusNotification()
+	{
+	}
+
+	private void PublishHourlyBonusNotifcation (TimeSpan timeLeft, string msgText)
+	{
+				// Random Id lets notifications coexist. CancelAll in Open clears earlier ones.
+				NotificationParams np = new NotificationParams {
+						Id = UnityEngine.Random.Range (0, int.MaxValue),
+						Delay = TimeSpan.FromSeconds (timeLeft.TotalSeconds),
+						Title = "Free Coins",
+						Message = "Collect Your Free Coins Now.",
+						Ticker = "Collect Your Free Coins Now.",
+						Sound = true,
+						Vibrate = true,
+						Light = true,
+						LargeIcon = "app_icon",
+						SmallIcon = NotificationIcon.Message,
+						SmallIconColor = new Color (0, 0.5f, 0),
+				};
+
+				SendWithParams (np);
+	}
+
+	private void SendWithParams (NotificationParams notificationParams)
+	{
+		NotificationManager.SendCustom (notificationParams);
+	}
+}
