@@ -11,27 +11,6 @@ using System;
 using _BriroTor.Core;
 #endregion
 
-#region GamePlay Game State Enum
-/// <summary>
-/// Different states the game can be in, from loading through matchmaking and markets to gameplay and game over.
-/// </summary>
-public enum GameState {
-	Loading,
-	Tutorial,
-	MatchMaking,
-	RoomSelection,
-	MainMarket,
-	SetsMarket,
-	GemsMarket,
-	CoinsMarket,
-	PreGamePlay,
-	GamePlay,
-	GameOver,
-	Chat
-}
-#endregion
-
-
 /// <summary>
 /// Central match controller. It finds matches, stakes coins and trophies, builds the board, tracks
 /// both sides' connection, ends matches and handles rematches. It also tunes the computer opponent.
