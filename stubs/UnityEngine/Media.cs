@@ -1,0 +1,79 @@
+// Stand-in for Unity's Animator, Animation, ParticleSystem and AudioSource: they keep the state they were given.
+namespace UnityEngine
+{
+    public struct AnimatorStateInfo
+    {
+        internal string state;
+        public bool IsName(string name) { return state == name; }
+    }
+
+    public class Animator : Behaviour
+    {
+        public RuntimeAnimatorController runtimeAnimatorController;
+        public float speed = 1f;
+
+        /// <summary>The state last played, and the normalized time it was played from.</summary>
+        public string state { get; private set; }
+        public float stateTime { get; private set; }
+
+        public void Play(string stateName) { if (state != stateName) stateTime = 0; state = stateName; }
+        public void Play(string stateName, int layer, float normalizedTime) { state = stateName; stateTime = normalizedTime; }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = state }; }
+    }
+
+    public class Animation : Behaviour
+    {
+        public AnimationClip clip = new AnimationClip { name = "clip" };
+
+        public bool isPlaying { get; private set; }
+        public string playing { get; private set; }
+
+        public bool Play(string animation) { playing = animation; isPlaying = true; return true; }
+        public bool Play() { return Play(clip == null ? null : clip.name); }
+        public void Stop() { isPlaying = false; }
+    }
+
+    public class ParticleSystem : Component
+    {
+        Color color = Color.white;
+
+        public bool isPlaying { get; private set; }
+        public Color startColor { get { return color; } }
+
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+
+        /// <summary>The main module: a handle that writes through to its system.</summary>
+        public MainModule main { get { return new MainModule(this); } }
+
+        public struct MainModule
+        {
+            readonly ParticleSystem system;
+            internal MainModule(ParticleSystem system) { this.system = system; }
+            public MinMaxGradient startColor { get { return new MinMaxGradient(system.color); } set { system.color = value.color; } }
+        }
+
+        public struct MinMaxGradient
+        {
+            public Color color;
+            public MinMaxGradient(Color color) { this.color = color; }
+            public static implicit operator MinMaxGradient(Color color) { return new MinMaxGradient(color); }
+        }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f;
+        public bool mute, loop;
+
+        public bool isPlaying { get; private set; }
+        /// <summary>The clip last played, by Play or PlayOneShot.</summary>
+        public AudioClip lastPlayed { get; private set; }
+
+        public void Play() { isPlaying = clip != null; lastPlayed = clip; }
+        public void Stop() { isPlaying = false; }
+        public void PlayOneShot(AudioClip oneShot) { lastPlayed = oneShot; }
+        public void PlayOneShot(AudioClip oneShot, float volumeScale) { lastPlayed = oneShot; }
+    }
+}

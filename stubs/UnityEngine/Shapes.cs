@@ -1,0 +1,92 @@
+// Stand-in for the structure of the game's prefabs and scene: only what the code needs, by type and field name.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    /// <summary>One entry of the shape table: how many elements a field holds, which components its objects carry,
+    /// which field's object they sit under, where they sit, or whose objects they are.</summary>
+    class Shape
+    {
+        public int count;
+        public string parts, under, sameAs;
+        public float x;
+    }
+
+    static class Shapes
+    {
+        /// <summary>The side of a board cell; cells sit on a 4x4 grid centred on wordsGrid (rWordsBoard is built in Placeholders.Board).</summary>
+        internal const float cellSize = 100f;
+
+        /// <summary>Keys are a prefab name, or "Type.field" of a script added to a placeholder.</summary>
+        internal static readonly Dictionary<string, Shape> table = new Dictionary<string, Shape>
+        {
+            ["WordsBoard"] = new Shape { parts = "cWordsBoardTouches" },
+            ["BattleLog"] = new Shape { parts = "SimpleScroller listType=BattleLogs" },
+            ["Leaderboard"] = new Shape { parts = "SimpleScroller listType=Leaderboard" },
+            ["rResult.usedWordsPanel"] = new Shape { parts = "SimpleScroller listType=ResultUsedWords" },
+            ["rResult.allWordsPanel"] = new Shape { parts = "SimpleScroller listType=ResultAllWords" },
+            ["SimpleScroller.cellViewPrefab"] = new Shape { parts = "CellView" },
+
+            ["rRoomSelection.roomGameObjects"] = new Shape { count = 7, parts = "rRoomInfo, eRoomInfo, Button, Image", under = "panel", x = 600 },
+            ["rRoomSelection.roomList"] = new Shape { sameAs = "roomGameObjects" },
+            ["rRoomSelection.byDefaultRoomParent"] = new Shape { under = "panel" },
+            ["rRoomSelection.left"] = new Shape { x = -600 },
+            ["rRoomSelection.right"] = new Shape { x = 600 },
+            ["rRoomSelection.FireParticleObject"] = new Shape { count = 7 },
+            ["rRoomSelection.victoryChestRefs"] = new Shape { count = 4 },
+            ["rRoomSelection.chestObjects"] = new Shape { count = 4 },
+            ["rRoomSelection.chestAwardAnimator"] = new Shape { count = 4 },
+            ["rRoomSelection.chestOpenAnimator"] = new Shape { count = 4 },
+            ["rRoomSelection.chestTimerGlows"] = new Shape { count = 4 },
+            ["rRoomSelection.chestTimeBgs"] = new Shape { count = 4 },
+            ["rRoomSelection.chestOpenBgs"] = new Shape { count = 4 },
+            ["rRoomSelection.chestOpenGlows"] = new Shape { count = 4 },
+            ["rRoomSelection.chestRoomNumberTxts"] = new Shape { count = 4 },
+            ["rRoomSelection.chestEmptyBgs"] = new Shape { count = 4 },
+            ["rRoomSelection.chestStateTxts"] = new Shape { count = 4 },
+            ["rRoomSelection.chestTimeLeftTxts"] = new Shape { count = 4 },
+            ["rRoomSelection.clockPins"] = new Shape { count = 4 },
+
+            ["rFiendsGesture.animators"] = new Shape { count = 15 },
+            ["rMatchMaking.opponentFiendsAnimators"] = new Shape { count = 15 },
+            ["rMatchMaking.titleSprites"] = new Shape { count = 7 },
+            ["rFiendMarketItems.fiendsList"] = new Shape { count = 2 },
+            ["rFiendMarketItems.eyewearImages"] = new Shape { count = 2 },
+            ["rFiendMarketItems.headwearImages"] = new Shape { count = 2 },
+            ["rFiendMarketItems.neckwearImages"] = new Shape { count = 2 },
+            ["rFiendMarketItems.fiendsImages"] = new Shape { count = 2 },
+            ["rBackground.roomBackgroundsSprite"] = new Shape { count = 7 },
+            ["rStarterPack.roomBannerSprites"] = new Shape { count = 8 },
+
+            ["rMarket.GemsItems"] = new Shape { parts = "3*rMarketItem" },
+            ["rMarket.CoinsItems"] = new Shape { parts = "3*rMarketItem" },
+            ["rMarket.ChestsItems"] = new Shape { parts = "3*rMarketItem" },
+
+            ["rResult.wordGridBgs"] = new Shape { count = 16 },
+            ["rResult.wordGridCharactersTxt"] = new Shape { count = 16 },
+            ["rBattleLogRow.boardLetters"] = new Shape { count = 16 },
+            ["rChestInfo.guranteeCardsParents"] = new Shape { count = 3 },
+            ["rChestInfo.guranteeCardImgs"] = new Shape { count = 3 },
+            ["rChestInfo.guranteeCardxCount"] = new Shape { count = 3 },
+            ["rChestInfo.guranteeCardLbl"] = new Shape { count = 3 },
+            ["rChatItem.chatBubblesObjects"] = new Shape { count = 6 },
+
+            ["rChestLevels.woodenChestSprites"] = new Shape { count = 4 },
+            ["rChestLevels.crownChestSprites"] = new Shape { count = 4 },
+            ["rChestLevels.silverChestSprites"] = new Shape { count = 4 },
+            ["rChestLevels.goldenChestSprites"] = new Shape { count = 4 },
+            ["rChestLevels.magicalChestSprites"] = new Shape { count = 4 },
+            ["rChestLevels.giantChestSprites"] = new Shape { count = 4 },
+            ["rChestLevels.superMagicalChestSprites"] = new Shape { count = 4 },
+            ["rChestLevels.epicChestSprites"] = new Shape { count = 4 },
+            ["rChestLevels.legendaryChestSprites"] = new Shape { count = 4 },
+        };
+
+        /// <summary>How many blank assets Resources.LoadAll finds in a folder.</summary>
+        internal static readonly Dictionary<string, int> folders = new Dictionary<string, int>
+        {
+            ["ProfilePictures"] = 6,
+            ["TempProfilePictures"] = 2,
+        };
+    }
+}

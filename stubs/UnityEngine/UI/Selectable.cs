@@ -1,0 +1,53 @@
+// Stand-in for Unity UI's Selectable, Button, Slider, ScrollRect and InputField: controls that keep their values.
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public class Selectable : Behaviour
+    {
+        public bool interactable = true;
+        public Graphic targetGraphic;
+        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
+    }
+
+    public class Button : Selectable
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+    }
+
+    public class Slider : Selectable
+    {
+        float current, min, max = 1f;
+
+        public float minValue { get { return min; } set { min = value; this.value = current; } }
+        public float maxValue { get { return max; } set { max = value; this.value = current; } }
+        /// <summary>The value, kept within minValue..maxValue.</summary>
+        public float value { get { return current; } set { current = Mathf.Clamp(value, min, max); } }
+    }
+
+    public class ScrollRect : Behaviour
+    {
+        public Vector2 velocity;
+        public float decelerationRate = 0.135f;
+        public bool horizontal = true, vertical = true, inertia = true;
+        public RectTransform content;
+        public Vector2 normalizedPosition;
+        public float horizontalNormalizedPosition, verticalNormalizedPosition;
+
+        public void StopMovement() { velocity = Vector2.zero; }
+    }
+
+    public class InputField : Selectable
+    {
+        public string text = "";
+        public Text textComponent;
+    }
+
+    public class GridLayoutGroup : Behaviour
+    {
+        public Vector2 cellSize = new Vector2(100, 100), spacing;
+        public int constraintCount;
+    }
+}
