@@ -78,7 +78,6 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return Find(this, typeof(T), includeInactive).Cast<T>().ToArray(); }
-        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
         static List<Component> Find(GameObject go, Type type, bool includeInactive)
         {
@@ -129,7 +128,6 @@ namespace UnityEngine
             return all.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
 
         internal void DestroyNow()
         {

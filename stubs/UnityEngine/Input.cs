@@ -5,11 +5,10 @@ namespace UnityEngine
 {
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
 
-        public Touch(Vector2 position, TouchPhase phase) { fingerId = 0; this.position = position; this.phase = phase; }
+        public Touch(Vector2 position, TouchPhase phase) { this.position = position; this.phase = phase; }
     }
 
     public static class Input

@@ -9,8 +9,6 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public RuntimeAnimatorController runtimeAnimatorController;
-        public float speed = 1f;
 
         /// <summary>The state last played, and the normalized time it was played from.</summary>
         public string state { get; private set; }
@@ -29,8 +27,6 @@ namespace UnityEngine
         public string playing { get; private set; }
 
         public bool Play(string animation) { playing = animation; isPlaying = true; return true; }
-        public bool Play() { return Play(clip == null ? null : clip.name); }
-        public void Stop() { isPlaying = false; }
     }
 
     public class ParticleSystem : Component

@@ -12,10 +12,7 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Vector2 point { get; internal set; }
 
-        public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
 
     public static class Physics2D
@@ -33,7 +30,7 @@ namespace UnityEngine
                     var scale = box.transform.lossyScale;
                     float halfW = Mathf.Abs(box.size.x * scale.x) / 2, halfH = Mathf.Abs(box.size.y * scale.y) / 2;
                     if (Mathf.Abs(origin.x - centre.x) <= halfW && Mathf.Abs(origin.y - centre.y) <= halfH)
-                        return new RaycastHit2D { collider = box, point = origin };
+                        return new RaycastHit2D { collider = box };
                 }
             }
             return new RaycastHit2D();
@@ -62,13 +59,12 @@ namespace UnityEngine
         {
             get
             {
-                foreach (var c in FindObjectsOfType<Camera>()) if (c.enabled && c.CompareTag("MainCamera")) return c;
+                foreach (var c in FindObjectsOfType<Camera>()) if (c.enabled && c.tag == "MainCamera") return c;
                 return null;
             }
         }
 
         /// <summary>Screen and world coordinates are the same here.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
-        public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
     }
 }

@@ -48,13 +48,10 @@ namespace UnityEngine
 
         static string Get(string key, char kind) { return Store.TryGetValue(key, out var v) && v[0] == kind ? v.Substring(1) : null; }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { var v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture); }
         public static void SetInt(string key, int value) { Store[key] = "i" + value.ToString(CultureInfo.InvariantCulture); }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
         public static float GetFloat(string key, float defaultValue) { var v = Get(key, 'f'); return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture); }
         public static void SetFloat(string key, float value) { Store[key] = "f" + value.ToString("R", CultureInfo.InvariantCulture); }
-        public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
         public static void SetString(string key, string value) { Store[key] = "s" + (value ?? ""); }
         public static bool HasKey(string key) { return Store.ContainsKey(key); }

@@ -7,7 +7,6 @@ namespace UnityEngine
 
         public static float time { get { return (float)now; } }
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get { return deltaTime; } }
         public static int frameCount { get; private set; }
 
         internal static void Advance(float step)

@@ -21,7 +21,6 @@ namespace UnityEngine
         public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
         public Vector3 position
         {
@@ -73,21 +72,11 @@ namespace UnityEngine
             if (wasActive != gameObject.activeInHierarchy) GameObject.Propagate(gameObject, !wasActive);
         }
 
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetSiblingIndex(int index)
+        public void SetAsFirstSibling()
         {
             if (parentTransform == null) return;
-            var list = parentTransform.children;
-            list.Remove(this);
-            list.Insert(Math.Min(Math.Max(index, 0), list.Count), this);
-        }
-        public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
-
-        public Transform Find(string childName)
-        {
-            foreach (var c in children) if (c.name == childName) return c;
-            return null;
+            parentTransform.children.Remove(this);
+            parentTransform.children.Insert(0, this);
         }
     }
 

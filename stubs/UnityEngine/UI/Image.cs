@@ -6,8 +6,6 @@ namespace UnityEngine.UI
         float fill = 1f;
 
         public Sprite sprite;
-        public Sprite overrideSprite { get { return sprite; } set { sprite = value; } }
-        public bool preserveAspect;
 
         /// <summary>The filled part, kept within 0..1.</summary>
         public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }

@@ -6,8 +6,6 @@ namespace UnityEngine.UI
     public class Selectable : Behaviour
     {
         public bool interactable = true;
-        public Graphic targetGraphic;
-        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
     }
 
     public class Button : Selectable
@@ -31,23 +29,16 @@ namespace UnityEngine.UI
     {
         public Vector2 velocity;
         public float decelerationRate = 0.135f;
-        public bool horizontal = true, vertical = true, inertia = true;
-        public RectTransform content;
-        public Vector2 normalizedPosition;
         public float horizontalNormalizedPosition, verticalNormalizedPosition;
 
-        public void StopMovement() { velocity = Vector2.zero; }
     }
 
     public class InputField : Selectable
     {
         public string text = "";
-        public Text textComponent;
     }
 
     public class GridLayoutGroup : Behaviour
     {
-        public Vector2 cellSize = new Vector2(100, 100), spacing;
-        public int constraintCount;
     }
 }
