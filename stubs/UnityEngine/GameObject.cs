@@ -36,6 +36,9 @@ namespace UnityEngine
             get { return !destroyed && !isAsset && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
+        /// <summary>Sets the flag with no lifecycle call (the scene loader calls Awake afterwards).</summary>
+        internal bool activeSelfQuietly { set { active = value; } }
+
         public void SetActive(bool value)
         {
             if (active == value) return;

@@ -55,7 +55,9 @@ namespace UnityEngine
             };
             objects[5].tag = "PhotonView";
             objects[6].tag = "MainCamera";
-            foreach (var go in objects) go.SetActive(true);
+            // Every scene object is active before the first Awake, as when Unity loads a scene.
+            foreach (var go in objects) go.activeSelfQuietly = true;
+            foreach (var go in objects) GameObject.Propagate(go, true);
         }
 
         /// <summary>An inactive placeholder object holding the named components.</summary>
