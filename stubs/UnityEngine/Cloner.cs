@@ -22,6 +22,11 @@ namespace UnityEngine
                 if (pair.Key is Component c) CopyFields(c, (Component)pair.Value, map);
             copy.name = source.name + "(Clone)";
             if (parent != null) copy.transform.SetParent(parent, false);
+            else if (source.transform.parent != null)
+            {
+                copy.transform.position = source.transform.position;
+                copy.transform.rotation = source.transform.rotation;
+            }
             copy.SetActive(source.activeSelf);
             return (Object)map[original];
         }
