@@ -28,7 +28,7 @@ public static class Program
         SceneManager.LoadScene("GamePlay");
         PlayerLoop.RunFrame();
         string line;
-        while (!Application.isQuitting && (line = Console.ReadLine()) != null)
+        while (!Application.quitRequested && (line = Console.ReadLine()) != null)
         {
             line = line.Trim();
             if (line.Length == 0 || line.StartsWith("#")) continue;
@@ -49,7 +49,7 @@ public static class Program
             case "wait": Frames(float.Parse(rest[0], CultureInfo.InvariantCulture)); break;
             case "tap": Tap(rest); PlayerLoop.RunFrame(); break;
             case "drag": Drag(rest.Select(int.Parse).ToArray()); break;
-            case "back": Input.PressKey(KeyCode.Escape); PlayerLoop.RunFrame(); break;
+            case "back": Input.SetKeyDown(KeyCode.Escape); PlayerLoop.RunFrame(); break;
             case "pause": PlayerLoop.SendApplicationPause(true); PlayerLoop.RunFrame(); break;
             case "resume": PlayerLoop.SendApplicationPause(false); PlayerLoop.RunFrame(); break;
             case "show": Show(rest[0]); break;
@@ -61,7 +61,7 @@ public static class Program
 
     static void Frames(float seconds)
     {
-        for (int i = 0; i < Mathf.CeilToInt(seconds * 30f) && !Application.isQuitting; i++) PlayerLoop.RunFrame();
+        for (int i = 0; i < Mathf.CeilToInt(seconds * 30f) && !Application.quitRequested; i++) PlayerLoop.RunFrame();
     }
 
     static string[] Split(string line)
@@ -141,13 +141,13 @@ public static class Program
         {
             BoxCollider2D cell = colliders.FirstOrDefault(c => c.gameObject.name == cells[i].ToString())
                 ?? throw new Exception("no board cell " + cells[i]);
-            Input.SetTouch(cell.transform.position, i == 0 ? TouchPhase.Began : TouchPhase.Moved);
+            Input.SetTouches(new Touch(cell.transform.position, i == 0 ? TouchPhase.Began : TouchPhase.Moved));
             PlayerLoop.RunFrame();
             PlayerLoop.RunFrame();
         }
-        Input.SetTouch(Input.GetTouch(0).position, TouchPhase.Ended);
+        Input.SetTouches(new Touch(Input.GetTouch(0).position, TouchPhase.Ended));
         PlayerLoop.RunFrame();
-        Input.ClearTouches();
+        Input.SetTouches();
         PlayerLoop.RunFrame();
     }
 

@@ -85,12 +85,13 @@ namespace UnityEngine
         static List<Component> Find(GameObject go, Type type, bool includeInactive)
         {
             var found = new List<Component>();
-            Collect(go, type, includeInactive, found);
+            Collect(go, type, includeInactive, found, true);
             return found;
         }
-        static void Collect(GameObject go, Type type, bool includeInactive, List<Component> found)
+        // The search starts at go whether or not go itself is shown; below it, hidden objects are skipped.
+        static void Collect(GameObject go, Type type, bool includeInactive, List<Component> found, bool root = false)
         {
-            if (!includeInactive && !go.activeInHierarchy && !go.isAsset) return;
+            if (!includeInactive && !root && !go.activeSelf && !go.isAsset) return;
             foreach (var c in go.components) if (type.IsInstanceOfType(c)) found.Add(c);
             foreach (var child in go.transform.children) Collect(child.gameObject, type, includeInactive, found);
         }
