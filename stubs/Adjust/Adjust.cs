@@ -1,0 +1,36 @@
+// Stand-in for the Adjust SDK (com.adjust.sdk): records and prints each tracked event.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace com.adjust.sdk
+{
+    public static class Adjust
+    {
+        public static readonly List<string> Asked = new List<string>();
+
+        public static void trackEvent(AdjustEvent adjustEvent)
+        {
+            string line = adjustEvent.eventToken + (adjustEvent.currency == null ? string.Empty : " revenue " + adjustEvent.revenue + " " + adjustEvent.currency);
+            Asked.Add(line);
+            Debug.Log("[Adjust] " + line);
+        }
+    }
+
+    public class AdjustEvent
+    {
+        internal string eventToken;
+        internal double revenue;
+        internal string currency;
+
+        public AdjustEvent(string eventToken)
+        {
+            this.eventToken = eventToken;
+        }
+
+        public void setRevenue(double amount, string currency)
+        {
+            revenue = amount;
+            this.currency = currency;
+        }
+    }
+}

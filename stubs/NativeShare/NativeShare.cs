@@ -1,0 +1,29 @@
+// Stand-in for a native share sheet: records and prints the files and text it is asked to share.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class NativeShare
+{
+    public static readonly List<string> Asked = new List<string>();
+    readonly List<string> files = new List<string>();
+    string text = string.Empty;
+
+    public NativeShare AddFile(string filePath)
+    {
+        files.Add(filePath);
+        return this;
+    }
+
+    public NativeShare SetText(string text)
+    {
+        this.text = text;
+        return this;
+    }
+
+    public void Share()
+    {
+        string line = "Share [" + string.Join(", ", files) + "] " + text;
+        Asked.Add(line);
+        Debug.Log("[NativeShare] " + line);
+    }
+}
