@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace UnityEngine.Purchasing
@@ -37,6 +38,7 @@ namespace UnityEngine.Purchasing
 
     class StoreController : IStoreController, IExtensionProvider
     {
+        static readonly JsonSerializerOptions plain = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
         readonly IStoreListener listener;
 
         public StoreController(IStoreListener listener, Product[] all)
@@ -59,12 +61,12 @@ namespace UnityEngine.Purchasing
                 return;
             }
             string orderId = "GPA." + Guid.NewGuid().ToString("N");
-            string json = JsonSerializer.Serialize(new Dictionary<string, object> { { "orderId", orderId }, { "productId", productId }, { "purchaseToken", Guid.NewGuid().ToString("N") } });
+            string json = JsonSerializer.Serialize(new Dictionary<string, object> { { "orderId", orderId }, { "productId", productId }, { "purchaseToken", Guid.NewGuid().ToString("N") } }, plain);
             string signature = Convert.ToBase64String(Guid.NewGuid().ToByteArray());
             IssuedReceipts.Issue(json, signature);
-            string payload = JsonSerializer.Serialize(new Dictionary<string, string> { { "json", json }, { "signature", signature } });
+            string payload = JsonSerializer.Serialize(new Dictionary<string, string> { { "json", json }, { "signature", signature } }, plain);
             product.transactionID = orderId;
-            product.receipt = JsonSerializer.Serialize(new Dictionary<string, string> { { "Store", "GooglePlay" }, { "TransactionID", orderId }, { "Payload", payload } });
+            product.receipt = JsonSerializer.Serialize(new Dictionary<string, string> { { "Store", "GooglePlay" }, { "TransactionID", orderId }, { "Payload", payload } }, plain);
             Debug.Log("[Purchasing] " + productId + ": paid, order " + orderId);
             PlayerLoop.Later(() => listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product }));
         }
