@@ -2,7 +2,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace DG.Tweening.Plugins.Options { }
+namespace DG.Tweening.Plugins.Options { static class Imported { } }
 
 namespace DG.Tweening
 {
