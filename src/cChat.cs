@@ -41,12 +41,12 @@ public class cChat : Singleton<cChat> {
 		mChat item = chatDataList [chatView.selectedChatIndex];
 		if (!item.IsPurchased) {
 			// A PriceType that is neither Diamonds nor Coins does nothing here.
-			if (item.PriceType == (int)Currency.Diamonds) {
+			if (item.PriceType == (int)CurrencyType.Diamonds) {
 				// An equal balance is enough; for example, 50 gems buys a pack priced 50 and
 				// leaves 0.
 				if (item.Price <= Singleton<cPlayer>.Instance.GetGems ()) {			// sufficient gems
 					Singleton<cPlayer>.Instance.DeductGems (item.Price);
-					Singleton<cMainHud>.Instance.DeductGemsAnimation (item.Price);
+					Singleton<cMainHud>.Instance.DeductGemsAnimation (item.Price, 1f);
 					Singleton<cMasterPrefs>.Instance.AddChatPack (item.ChatPackID);
 					item.IsPurchased = true;
 					Singleton<cGameAudio> .Instance.PlaySFX (kAudio.SFX.BuyWithGemsSfx);
@@ -57,10 +57,10 @@ public class cChat : Singleton<cChat> {
 					Singleton<cMainHud>.Instance.SelectShopButton(MarketType.None); 
 				}
 			}
-			else if (item.PriceType == (int)Currency.Coins) {
+			else if (item.PriceType == (int)CurrencyType.Coins) {
 				if (item.Price <= Singleton<cPlayer>.Instance.GetCoins ()) {			// sufficient coins
 					Singleton<cPlayer>.Instance.DeductCoins (item.Price);
-					Singleton<cMainHud>.Instance.DeductCoinsAnimation (item.Price);
+					Singleton<cMainHud>.Instance.DeductCoinsAnimation (item.Price, 1f);
 					Singleton<cMasterPrefs>.Instance.AddChatPack (item.ChatPackID);
 					item.IsPurchased = true;
 					chatView.ChatPackPurchased ();

@@ -146,7 +146,7 @@ public class cChatView : MonoBehaviour {
 	private void UpdateChatPackData () {
 		mChat chatPack = chatInstance.chatDataList [selectedChatIndex];
 		chatRefs.price.text = chatPack.Price.ToString ();
-		if (chatPack.PriceType == (int)Currency.Diamonds) {
+		if (chatPack.PriceType == (int)CurrencyType.Diamonds) {
 			chatRefs.gemsIcon.SetActive (true);
 			chatRefs.coinsIcon.SetActive (false);
 		} else {

@@ -24,7 +24,7 @@ public class cWordsBoardTouches : MonoBehaviour {
 	int currentIndex = -1;
 
 	void Update() {
-		if(!Singleton<cWordsBoard>.Instance.IsPlayerTurn && Singleton<cGame>.Instance.CurrentGameMode==GameModes.Solo) {
+		if(!Singleton<cWordsBoard>.Instance.IsPlayerTurn && Singleton<cGame>.Instance.CurrentGameMode==GameMode.TurnBase) {
 			OnMouseUp_();			
 			return;
 		}

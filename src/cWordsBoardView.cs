@@ -751,7 +751,7 @@ public class cWordsBoardView{
 			DropTiles(i);
 		}
 
-		if(Singleton<cGame>.Instance.matchResult == MatchResult.Win){
+		if(Singleton<cGame>.Instance.matchResult == MatchResult.PlayerWon){
 			gameAudioRefs.PlaySFX(kAudio.SFX.TilesFallDownWin);
 		}
 		else{
@@ -1423,10 +1423,10 @@ public class cWordsBoardView{
 	#region For Opponent
 
 	public void PlayAnimationForWord (string word, int points){
-		// In friends mode the opponent's word is replayed on the board only on the opponent's
+		// In turn-based mode the opponent's word is replayed on the board only on the opponent's
 		// turn. On the player's turn only the points are added. Blitz mode shows just the points
 		// from the word area.
-		if(Singleton<cGame>.Instance.CurrentGameMode == GameMode.FriendsMode && !Singleton<cWordsBoard>.Instance.IsPlayerTurn)
+		if(Singleton<cGame>.Instance.CurrentGameMode == GameMode.TurnBase && !Singleton<cWordsBoard>.Instance.IsPlayerTurn)
         {
             UnselectPreviousWord();
             RemoveCells();
@@ -1441,7 +1441,7 @@ public class cWordsBoardView{
             
         }
 		
-		else if(Singleton<cGame>.Instance.CurrentGameMode == GameMode.FriendsMode && Singleton<cWordsBoard>.Instance.IsPlayerTurn)
+		else if(Singleton<cGame>.Instance.CurrentGameMode == GameMode.TurnBase && Singleton<cWordsBoard>.Instance.IsPlayerTurn)
         {
            Singleton<cWordsBoard>.Instance.AddPointsForOpponent(points);
         }
@@ -1967,7 +1967,7 @@ public class cWordsBoardView{
 			DropTiles(i);
 		}
 
-		if(Singleton<cGame>.Instance.matchResult == MatchResult.Win){
+		if(Singleton<cGame>.Instance.matchResult == MatchResult.PlayerWon){
 			gameAudioRefs.PlaySFX(kAudio.SFX.TilesFallDownWin);
 		}
 		else{

@@ -1,0 +1,9 @@
+/// <summary>
+/// How a fiend prop unlocks, coded as in the economy file's [FIEND PROPS] col 2: at a player level
+/// or at a room ID.
+/// </summary>
+public enum PropUnlockType
+{
+	Level = 1,
+	Room = 2
+}
