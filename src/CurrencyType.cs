@@ -1,9 +1,8 @@
 /// <summary>
-/// What a price is paid in. The numbers are the price type codes of the economy file's chat packs
-/// and match InappType.
+/// What a price is paid in. The numbers are the price type codes of the economy file's chat packs.
 /// </summary>
 public enum CurrencyType
 {
-	Diamonds = 1,
-	Coins = 2
+	Coins = 0,
+	Diamonds = 1
 }

@@ -3,6 +3,6 @@
 /// </summary>
 public enum InappType
 {
-	Gem = 1,
-	Coin = 2
+	Gem = 0,
+	Coin = 1
 }

@@ -3,8 +3,8 @@
 /// </summary>
 public enum PropType
 {
-	Character = 1,
-	Headgear = 2,
-	Eyewear = 3,
-	Neckgear = 4
+	Character = 0,
+	Headgear = 1,
+	Eyewear = 2,
+	Neckgear = 3
 }

@@ -4,6 +4,6 @@
 /// </summary>
 public enum PropUnlockType
 {
-	Level = 1,
-	Room = 2
+	Level = 0,
+	Room = 1
 }
