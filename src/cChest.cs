@@ -767,7 +767,7 @@ public class cChest : Singleton<cChest>
 			Singleton<cAppState>.Instance.SetLocalNotification();
         }
         else {
-			Singleton<cNotification>.Instance.CancelAllNotifications ();
+			Singleton<cLocalNotification>.Instance.CancelNotifications ();
 		}
 	}
 }

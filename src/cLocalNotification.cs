@@ -30,10 +30,19 @@ public class cLocalNotification : Singleton <cLocalNotification>
 
 	public void RegisterNotifications()
 	{
+		if (Singleton<cMasterPrefs>.Instance.Notification)
+		{
+			CreateHourlyBonusNotification();
+		}
 	}
 
 	public void CreateHourlyBonusNotification()
 	{
+		// One reminder for each free chest still unlocking, at the second it opens.
+		foreach (int secondsLeft in Singleton<cChest>.Instance.GetRemainingTimeOfChests(mChest.ChestType.Free))
+		{
+			PublishHourlyBonusNotifcation(TimeSpan.FromSeconds(secondsLeft), "Your free chest is ready.");
+		}
 	}
 
 	private void PublishHourlyBonusNotifcation (TimeSpan timeLeft, string msgText)
