@@ -35,14 +35,13 @@ public class cGameAudio : Singleton<cGameAudio>
     }
 
     /// <summary>
-    /// Each further letter of the word being dragged sounds a step higher. selectedCount is the
-    /// number of cells selected before this one.
+    /// The sound of a cell joining the word being dragged. selectedCount is the number of cells
+    /// selected before this one.
     /// </summary>
     public void PlayOneShotSelectCell(int selectedCount)
     {
         if (Singleton<cMasterPrefs>.Instance.Sfx)
         {
-            selectCellSource.pitch = 1f + selectedCount * 0.1f;
             selectCellSource.PlayOneShot(Resources.Load<AudioClip>("SelectCell"));
         }
     }
