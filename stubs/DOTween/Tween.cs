@@ -43,7 +43,7 @@ namespace DG.Tweening
             if (cb != null)
             {
                 try { cb(); }
-                catch (Exception e) { UnityEngine.Debug.LogError(e.ToString()); }
+                catch (Exception e) { UnityEngine.Debug.LogException(e); }
             }
             return !root.killed && root.generation == gen;
         }
@@ -267,7 +267,7 @@ namespace DG.Tweening
             {
                 // As the library's safe mode: a tween whose target fails is killed and logged.
                 try { t.Step(dt); }
-                catch (Exception e) { t.killed = true; UnityEngine.Debug.LogWarning(e.ToString()); }
+                catch (Exception e) { t.killed = true; UnityEngine.Debug.LogException(e); }
             }
             active.RemoveAll(t => t.killed);
         }

@@ -40,7 +40,8 @@ public static class Program
         return 0;
     }
 
-    static void Run(string line)
+    /// <summary>Runs one command line, as typed.</summary>
+    public static void Run(string line)
     {
         string[] words = Split(line);
         string[] rest = words.Skip(1).ToArray();
@@ -159,7 +160,7 @@ public static class Program
         Console.WriteLine(what + ":");
         foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
         {
-            if (field.IsPrivate && field.GetCustomAttribute<SerializeField>() == null) continue;
+            if (field.IsPrivate && field.GetCustomAttribute<SerializeField>() == null || field.DeclaringType.Assembly == typeof(GameObject).Assembly) continue;
             object value = field.GetValue(target);
             if (value is IList list && !(value is string))
             {
