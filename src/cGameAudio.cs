@@ -9,7 +9,6 @@ using UnityEngine;
 public class cGameAudio : Singleton<cGameAudio>
 {
     private AudioSource sfxSource;
-    private AudioSource selectCellSource;
     private AudioSource musicSource;
     private Coroutine fadeCoroutine;
 
@@ -21,7 +20,6 @@ public class cGameAudio : Singleton<cGameAudio>
     public void Open()
     {
         sfxSource = gameObject.AddComponent<AudioSource>();
-        selectCellSource = gameObject.AddComponent<AudioSource>();
         musicSource = gameObject.AddComponent<AudioSource>();
         musicSource.loop = true;
     }
@@ -35,15 +33,14 @@ public class cGameAudio : Singleton<cGameAudio>
     }
 
     /// <summary>
-    /// Each further letter of the word being dragged sounds a step higher. selectedCount is the
-    /// number of cells selected before this one.
+    /// The sound of a cell joining the word being dragged. selectedCount is the number of cells
+    /// selected before this one; every cell sounds the same.
     /// </summary>
     public void PlayOneShotSelectCell(int selectedCount)
     {
         if (Singleton<cMasterPrefs>.Instance.Sfx)
         {
-            selectCellSource.pitch = 1f + selectedCount * 0.1f;
-            selectCellSource.PlayOneShot(Resources.Load<AudioClip>("SelectCell"));
+            sfxSource.PlayOneShot(Resources.Load<AudioClip>("SelectCell"));
         }
     }
 

@@ -161,7 +161,7 @@ public class cInappHelper : Singleton<cInappHelper>, IStoreListener
         receipt.CurrencyCode = kAnalytics.CURRENCY_USD;
         // Prices are in cents. Only gem packs have a price in the economy; others send 0.
         mInapp gemPack = GetGemPack(product.definition.id);
-        receipt.PurchasePrice = gemPack != null ? (uint)Mathf.RoundToInt(gemPack.Price * 100) : 0;
+        receipt.PurchasePrice = gemPack != null ? (uint)System.Math.Round(gemPack.Price * 100) : 0;
         receipt.ProductID = product.definition.id;
 
         Singleton<cAnalytics>.Instance.LogEvent(kAnalytics.kIAPClickedSuccessGP);
