@@ -14,7 +14,8 @@ public static class Program
     const string Help = @"commands:
   wait S                      run S seconds of frames
   tap Class.Method [args] [@Holder#n]
-                              call what a button or animation event calls; args are int, float, bool or text
+                              call what a button or animation event calls; args are int, float, bool or text;
+                              @Holder#n aims at the n-th active Holder (or hands it in as the first argument)
   drag i j k ...              touch board cells i, j, k in order, then lift
   back                        the Escape key for one frame
   pause | resume              OnApplicationPause(true | false) to every behaviour
@@ -116,12 +117,17 @@ public static class Program
         int dot = words[0].LastIndexOf('.');
         Type type = GameType(words[0].Substring(0, dot));
         string name = words[0].Substring(dot + 1);
-        object target = Target(type, holder);
-        MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static)
-            .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length)
+        var methods = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).Where(m => m.Name == name).ToList();
+        // A button can hand its own component to the method: the holder then goes in as the first argument.
+        MethodInfo handed = holder == null ? null : methods.FirstOrDefault(m => m.GetParameters().Length == args.Length + 1
+            && m.GetParameters()[0].ParameterType.Name == holder.Split('#')[0]);
+        object target = Target(type, handed == null ? holder : null);
+        MethodInfo method = handed ?? methods.FirstOrDefault(m => m.GetParameters().Length == args.Length)
             ?? throw new Exception("no method " + words[0] + " with " + args.Length + " arguments");
-        object[] values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
-        object result = method.Invoke(target, values);
+        var values = new List<object>();
+        if (handed != null) values.Add(Target(handed.GetParameters()[0].ParameterType, holder));
+        values.AddRange(args.Select((a, i) => Convert(a, method.GetParameters()[values.Count == 0 ? i : i + 1].ParameterType)));
+        object result = method.Invoke(target, values.ToArray());
         if (result is IEnumerator routine && target is MonoBehaviour host) host.StartCoroutine(routine);
     }
 
