@@ -14,6 +14,11 @@ namespace Facebook.Unity
         public static bool IsInitialized { get; private set; }
         public static bool IsLoggedIn { get; private set; }
 
+        static FB()
+        {
+            PlayerLoop.restarted += () => { graph = null; IsInitialized = false; IsLoggedIn = false; };
+        }
+
         public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
         {
             PlayerLoop.Later(() => { IsInitialized = true; if (onInitComplete != null) onInitComplete(); });

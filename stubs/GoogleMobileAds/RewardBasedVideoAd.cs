@@ -6,10 +6,15 @@ namespace GoogleMobileAds.Api
 {
     public class RewardBasedVideoAd
     {
-        static readonly RewardBasedVideoAd instance = new RewardBasedVideoAd();
+        static RewardBasedVideoAd instance = new RewardBasedVideoAd();
         bool loaded;
 
         public static RewardBasedVideoAd Instance { get { return instance; } }
+
+        static RewardBasedVideoAd()
+        {
+            PlayerLoop.restarted += () => instance = new RewardBasedVideoAd();
+        }
 
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;

@@ -21,6 +21,11 @@ public static class PhotonNetwork
     public static string playerName { get { return player.name; } set { player.name = value; } }
 
     /// <summary>Connects and, as with auto-join, enters the lobby.</summary>
+    static PhotonNetwork()
+    {
+        PlayerLoop.restarted += () => { connected = false; keptRoom = null; room = null; connectionStateDetailed = ClientState.PeerCreated; };
+    }
+
     public static bool ConnectUsingSettings(string gameVersion)
     {
         if (connected) return false;

@@ -15,6 +15,11 @@ namespace PlayFab
         static string displayName;
         static readonly Dictionary<string, int> statistics = new Dictionary<string, int>();
 
+        static PlayFabClientAPI()
+        {
+            PlayerLoop.restarted += () => playFabId = null;
+        }
+
         public static bool IsClientLoggedIn()
         {
             return playFabId != null;

@@ -22,6 +22,16 @@ namespace UnityEngine
         static bool inFrame;
         static string sceneToLoad;
 
+        /// <summary>Raised by Restart, so that the services' stand-ins drop their connections.</summary>
+        public static event Action restarted;
+
+        /// <summary>What a fresh start of the player leaves (for tests that launch the game again in one process): no queued work, no connections.</summary>
+        public static void Restart()
+        {
+            later.Clear(); routines.Clear(); invokes.Clear(); destroys.Clear();
+            restarted?.Invoke();
+        }
+
         /// <summary>Runs the action at the start of the next frame.</summary>
         public static void Later(Action action) { later.Add(action); }
 
