@@ -7,8 +7,8 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        /// <summary>The Resources folder next to the running game.</summary>
-        static string Folder { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
+        /// <summary>The Resources folder next to the running game (a test may point it at files of its own).</summary>
+        public static string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         /// <summary>The text file whose path without extension is the one asked for, or null.</summary>
         static TextAsset Text(string path)

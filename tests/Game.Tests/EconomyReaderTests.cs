@@ -1,0 +1,50 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class EconomyReaderTests
+{
+    [Fact]
+    public void SectionsSkipTheirHeaderReadDashesAndEmptyCellsAsZeroAndCloseAtEnd()
+    {
+        string shipped = Resources.Folder;
+        Resources.Folder = Directory.CreateTempSubdirectory().FullName;
+        try
+        {
+            File.WriteAllText(Path.Combine(Resources.Folder, "Economy.txt"),
+                "[ROOMS]\nID,Name,Won,Lost,Fee,Prize,Trophies,Time,AI\n1,Alpha,10,-,,20,0,60,1\n[END]\n" +
+                "[LOADING FUN]\nTip\nfirst tip\n[END]\n");
+            cEconomyReader reader = Singleton<cEconomyReader>.Instance;
+            reader.Open();
+
+            mRoom room = Assert.Single(reader.RoomList);
+            Assert.Equal("Alpha", room.Name);
+            Assert.Equal(0, room.TrophiesLost);
+            Assert.Equal(0, room.EntryFee);
+            Assert.Equal(20, room.Prize);
+            Assert.Equal("first tip", Assert.Single(reader.LoadingTextList));
+        }
+        finally
+        {
+            Resources.Folder = shipped;
+        }
+    }
+
+    [Fact]
+    public void TheShippedEconomyLoadsEverySection()
+    {
+        var log = new StringWriter();
+        TextWriter console = System.Console.Out;
+        System.Console.SetOut(log);
+        cEconomyReader reader = Singleton<cEconomyReader>.Instance;
+        try { reader.Open(); }
+        finally { System.Console.SetOut(console); }
+
+        Assert.Equal("", log.ToString());
+        Assert.Equal(7, reader.RoomList.Count);
+        Assert.Equal(reader.RoomList.Count, reader.EngineInfoList.Count);
+        Assert.Equal(reader.RoomList.Count, reader.ChestMarketItems.Count);
+        Assert.NotNull(reader.FiendPropItemList);
+        Assert.NotNull(reader.StarterPacksList);
+    }
+}
