@@ -122,11 +122,14 @@ public static class Program
         MethodInfo handed = holder == null ? null : methods.FirstOrDefault(m => m.GetParameters().Length == args.Length + 1
             && m.GetParameters()[0].ParameterType.Name == holder.Split('#')[0]);
         object target = Target(type, handed == null ? holder : null);
+        // Parameters left out take their defaults (Type.Missing), as a button's call would.
         MethodInfo method = handed ?? methods.FirstOrDefault(m => m.GetParameters().Length == args.Length)
+            ?? methods.FirstOrDefault(m => m.GetParameters().Skip(args.Length).All(p => p.IsOptional))
             ?? throw new Exception("no method " + words[0] + " with " + args.Length + " arguments");
         var values = new List<object>();
         if (handed != null) values.Add(Target(handed.GetParameters()[0].ParameterType, holder));
         values.AddRange(args.Select((a, i) => Convert(a, method.GetParameters()[values.Count == 0 ? i : i + 1].ParameterType)));
+        values.AddRange(method.GetParameters().Skip(values.Count).Select(p => Type.Missing));
         object result = method.Invoke(target, values.ToArray());
         if (result is IEnumerator routine && target is MonoBehaviour host) host.StartCoroutine(routine);
     }

@@ -27,6 +27,7 @@ namespace UnityEngine
             ["rResult.allWordsPanel"] = new Shape { parts = "SimpleScroller listType=ResultAllWords" },
             ["SimpleScroller.cellViewPrefab"] = new Shape { parts = "CellView" },
 
+            ["RoomSelection"] = new Shape { parts = "eRoomSelection" },
             ["rRoomSelection.roomGameObjects"] = new Shape { count = 7, parts = "rRoomInfo, eRoomInfo, Button, Image", under = "panel", x = 600 },
             ["rRoomSelection.roomList"] = new Shape { sameAs = "roomGameObjects" },
             ["rRoomSelection.byDefaultRoomParent"] = new Shape { under = "panel" },
@@ -61,6 +62,8 @@ namespace UnityEngine
             ["rMarket.GemsItems"] = new Shape { parts = "3*rMarketItem" },
             ["rMarket.CoinsItems"] = new Shape { parts = "3*rMarketItem" },
             ["rMarket.ChestsItems"] = new Shape { parts = "3*rMarketItem" },
+            ["PurchaseConfirmation"] = new Shape { parts = "ePurchaseConfirmation" },
+            ["ChestInfo"] = new Shape { parts = "eChestInfo" },
 
             ["rResult.wordGridBgs"] = new Shape { count = 16 },
             ["rResult.wordGridCharactersTxt"] = new Shape { count = 16 },
