@@ -21,7 +21,10 @@ namespace UnityEngine
         internal static readonly Dictionary<string, Shape> table = new Dictionary<string, Shape>
         {
             ["WordsBoard"] = new Shape { parts = "cWordsBoardTouches" },
-            ["BattleLog"] = new Shape { parts = "SimpleScroller listType=BattleLogs" },
+            ["BattleLog"] = new Shape { parts = "SimpleScroller listType=BattleLogs, eBattleLog" },
+            ["RoomSelection"] = new Shape { parts = "eRoomSelection" },
+            ["UserProfile"] = new Shape { parts = "eUserProfile" },
+            ["Result"] = new Shape { parts = "eResult" },
             ["Leaderboard"] = new Shape { parts = "SimpleScroller listType=Leaderboard" },
             ["rResult.usedWordsPanel"] = new Shape { parts = "SimpleScroller listType=ResultUsedWords" },
             ["rResult.allWordsPanel"] = new Shape { parts = "SimpleScroller listType=ResultAllWords" },
@@ -32,6 +35,7 @@ namespace UnityEngine
             ["rRoomSelection.byDefaultRoomParent"] = new Shape { under = "panel" },
             ["rRoomSelection.left"] = new Shape { x = -600 },
             ["rRoomSelection.right"] = new Shape { x = 600 },
+            ["rRoomSelection.startSetting"] = new Shape { parts = "ePlayer, Text" },
             ["rRoomSelection.FireParticleObject"] = new Shape { count = 7 },
             ["rRoomSelection.victoryChestRefs"] = new Shape { count = 4 },
             ["rRoomSelection.chestObjects"] = new Shape { count = 4 },
