@@ -269,7 +269,8 @@ public class cRoomSelection : Singleton<cRoomSelection>
 
     public void SetParticleEnable(bool enable)
     {
-        this.roomSelectionView.SetParticleEnable(enable);
+        if (this.roomSelectionView != null)
+            this.roomSelectionView.SetParticleEnable(enable);
     }
 
     public void SetBlockerActive(bool enabled)

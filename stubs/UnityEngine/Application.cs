@@ -25,7 +25,7 @@ namespace UnityEngine
         internal static bool offline { get { return Environment.GetEnvironmentVariable("OFFLINE") == "1"; } }
 
         /// <summary>Set by Quit; the player reads it and stops.</summary>
-        public static bool quitRequested { get; private set; }
+        public static bool quitRequested { get; internal set; }
 
         public static void OpenURL(string url) { Console.WriteLine("Open URL: " + url); }
         public static void Quit() { Console.WriteLine("Quit"); quitRequested = true; }

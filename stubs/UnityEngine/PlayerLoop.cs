@@ -25,10 +25,11 @@ namespace UnityEngine
         /// <summary>Raised by Restart, so that the services' stand-ins drop their connections.</summary>
         public static event Action restarted;
 
-        /// <summary>What a fresh start of the player leaves (for tests that launch the game again in one process): no queued work, no connections.</summary>
+        /// <summary>What a fresh start of the player leaves (for tests that launch the game again in one process): no queued work, no connections, no quit asked.</summary>
         public static void Restart()
         {
             later.Clear(); routines.Clear(); invokes.Clear(); destroys.Clear();
+            Application.quitRequested = false;
             restarted?.Invoke();
         }
 

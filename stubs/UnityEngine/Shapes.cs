@@ -26,6 +26,11 @@ namespace UnityEngine
             ["rResult.usedWordsPanel"] = new Shape { parts = "SimpleScroller listType=ResultUsedWords" },
             ["rResult.allWordsPanel"] = new Shape { parts = "SimpleScroller listType=ResultAllWords" },
             ["SimpleScroller.cellViewPrefab"] = new Shape { parts = "CellView" },
+            ["RoomSelection"] = new Shape { parts = "eRoomSelection" },
+            ["GameHud"] = new Shape { parts = "eHud" },
+            ["Settings"] = new Shape { parts = "eSettings" },
+            ["RateUs"] = new Shape { parts = "eRateUs" },
+            ["rRateUs.rateUsStars"] = new Shape { count = 5 },
 
             ["rRoomSelection.roomGameObjects"] = new Shape { count = 7, parts = "rRoomInfo, eRoomInfo, Button, Image", under = "panel", x = 600 },
             ["rRoomSelection.roomList"] = new Shape { sameAs = "roomGameObjects" },
