@@ -454,7 +454,7 @@ public class cRoomSelection : Singleton<cRoomSelection>
 				}
 				break;
 			case mChest.ChestType.Victory:
-				if (this.chestList[i].State == mChest.ChestState.Lock)
+				if (this.chestList[i].State == mChest.ChestState.Empty)
 				{
 					this.roomSelectionView.SetVisibleVictoryChest(i, false);
 					this.roomSelectionView.SetVisibleEmptyVictoryChest(i, false);

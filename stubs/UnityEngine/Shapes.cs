@@ -26,6 +26,9 @@ namespace UnityEngine
             ["rResult.usedWordsPanel"] = new Shape { parts = "SimpleScroller listType=ResultUsedWords" },
             ["rResult.allWordsPanel"] = new Shape { parts = "SimpleScroller listType=ResultAllWords" },
             ["SimpleScroller.cellViewPrefab"] = new Shape { parts = "CellView" },
+            ["RoomSelection"] = new Shape { parts = "eRoomSelection" },
+            ["ChestInfo"] = new Shape { parts = "eChestInfo" },
+            ["ChestOpen"] = new Shape { parts = "eChestOpen" },
 
             ["rRoomSelection.roomGameObjects"] = new Shape { count = 7, parts = "rRoomInfo, eRoomInfo, Button, Image", under = "panel", x = 600 },
             ["rRoomSelection.roomList"] = new Shape { sameAs = "roomGameObjects" },
@@ -65,6 +68,7 @@ namespace UnityEngine
             ["rResult.wordGridBgs"] = new Shape { count = 16 },
             ["rResult.wordGridCharactersTxt"] = new Shape { count = 16 },
             ["rBattleLogRow.boardLetters"] = new Shape { count = 16 },
+            ["rChestOpenCard.arrowImg"] = new Shape { parts = "Image sprite=arrowSprite" },
             ["rChestInfo.guranteeCardsParents"] = new Shape { count = 3 },
             ["rChestInfo.guranteeCardImgs"] = new Shape { count = 3 },
             ["rChestInfo.guranteeCardxCount"] = new Shape { count = 3 },
