@@ -14,9 +14,12 @@ public static class Program
     const string Help = @"commands:
   wait S                      run S seconds of frames
   tap Class.Method [args] [@Holder#n]
-                              call what a button or animation event calls; args are int, float, bool or text;
+                              call what a button or animation event calls; args are int, float, bool, text,
+                              or Class.field for a component (the one on that field's object);
                               @Holder#n aims at the n-th active Holder (or hands it in as the first argument)
   drag i j k ...              touch board cells i, j, k in order, then lift
+  touch X Y                   touch the screen at X Y for a frame, then lift
+  type Class.field text       type text into the field (the Text on that object)
   back                        the Escape key for one frame
   pause | resume              OnApplicationPause(true | false) to every behaviour
   show Class[#n]              print the component's fields as the screen shows them
@@ -51,6 +54,13 @@ public static class Program
             case "wait": Frames(float.Parse(rest[0], CultureInfo.InvariantCulture)); break;
             case "tap": Tap(rest); PlayerLoop.RunFrame(); break;
             case "drag": Drag(rest.Select(int.Parse).ToArray()); break;
+            case "touch":
+                Input.SetTouches(new Touch(new Vector2(float.Parse(rest[0], CultureInfo.InvariantCulture), float.Parse(rest[1], CultureInfo.InvariantCulture)), TouchPhase.Began));
+                PlayerLoop.RunFrame();
+                Input.SetTouches();
+                PlayerLoop.RunFrame();
+                break;
+            case "type": FieldObject(rest[0]).GetComponent<Text>().text = string.Join(" ", rest.Skip(1)).Trim('"'); break;
             case "back": Input.SetKeyDown(KeyCode.Escape); PlayerLoop.RunFrame(); break;
             case "pause": PlayerLoop.SendApplicationPause(true); PlayerLoop.RunFrame(); break;
             case "resume": PlayerLoop.SendApplicationPause(false); PlayerLoop.RunFrame(); break;
@@ -110,6 +120,17 @@ public static class Program
         return Nth(type, 0);
     }
 
+    /// <summary>The object a component's field holds, for "Class.field".</summary>
+    static GameObject FieldObject(string classField)
+    {
+        int dot = classField.LastIndexOf('.');
+        Type type = GameType(classField.Substring(0, dot));
+        FieldInfo field = type.GetField(classField.Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+            ?? throw new Exception("no field " + classField);
+        object value = field.GetValue(Target(type, null));
+        return value as GameObject ?? ((Component)value).gameObject;
+    }
+
     static void Tap(string[] words)
     {
         string holder = words.FirstOrDefault(w => w.StartsWith("@"))?.Substring(1);
@@ -127,6 +148,13 @@ public static class Program
             ?? methods.FirstOrDefault(m => m.GetParameters().Skip(args.Length).All(p => p.IsOptional))
             ?? throw new Exception("no method " + words[0] + " with " + args.Length + " arguments");
         var values = new List<object>();
+        if (holder != null)
+        {
+            // A disabled button on the holder takes no tap.
+            var holding = (Component)Target(GameType(holder.Split('#')[0]), holder);
+            Button button = holding.GetComponentsInChildren<Button>().FirstOrDefault();
+            if (button != null && button.gameObject == holding.gameObject && !button.interactable) throw new Exception("the button is not interactable");
+        }
         if (handed != null) values.Add(Target(handed.GetParameters()[0].ParameterType, holder));
         values.AddRange(args.Select((a, i) => Convert(a, method.GetParameters()[values.Count == 0 ? i : i + 1].ParameterType)));
         values.AddRange(method.GetParameters().Skip(values.Count).Select(p => Type.Missing));
@@ -139,6 +167,7 @@ public static class Program
         text = text.Trim('"');
         if (type.IsEnum) return Enum.Parse(type, text);
         if (type == typeof(string)) return text;
+        if (typeof(Component).IsAssignableFrom(type)) return FieldObject(text).GetComponent(type);
         return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
 

@@ -13,20 +13,13 @@ public class PlayerProfileTests
         GameRun.Do("wait 15", "tap cMainHud.SelectHomeButton", "wait 3");
         rRoomSelection rooms = GameRun.Find<rRoomSelection>();
         Assert.True(rooms.startSetting.activeInHierarchy);
-        // The panel's button hands in the Text that shows what the player typed.
-        Text typed = rooms.startSetting.GetComponent<Text>();
-        ePlayer panel = rooms.startSetting.GetComponent<ePlayer>();
-
-        typed.text = "";
-        panel.InitialPlayerName(typed);
+        GameRun.Do("type rRoomSelection.startSetting \"\"", "tap ePlayer.InitialPlayerName rRoomSelection.startSetting");
         Assert.Equal("Please Enter Name", rooms.error.text);
-        typed.text = "Lexicographe";
-        panel.InitialPlayerName(typed);
+        GameRun.Do("type rRoomSelection.startSetting Lexicographe", "tap ePlayer.InitialPlayerName rRoomSelection.startSetting");
         Assert.Equal("Name too Long", rooms.error.text);
         Assert.True(rooms.startSetting.activeInHierarchy);
 
-        typed.text = "Wordsmith";
-        panel.InitialPlayerName(typed);
+        GameRun.Do("type rRoomSelection.startSetting Wordsmith", "tap ePlayer.InitialPlayerName rRoomSelection.startSetting");
         GameRun.Do("wait 1");
         Assert.Equal("Wordsmith", rooms.playerName.text);
         Assert.False(rooms.startSetting.activeInHierarchy);
@@ -109,11 +102,7 @@ public class PlayerProfileTests
         Assert.Equal(kInfoDialog.GEMS_BODY, bubble.bodyTxt.text);
         Assert.Equal(1f, bubble.transform.localScale.y);
 
-        // A finger anywhere on the screen.
-        Input.SetTouches(new Touch(Vector2.zero, TouchPhase.Began));
-        PlayerLoop.RunFrame();
-        Input.SetTouches();
-        GameRun.Do("wait 1");
+        GameRun.Do("touch 0 0", "wait 1");
         Assert.Equal(0f, bubble.transform.localScale.y);
     }
 
@@ -130,5 +119,6 @@ public class PlayerProfileTests
         Assert.True(rooms.roomList[1].locked.activeSelf);
         Assert.False(rooms.roomList[1].roomButton.interactable);
         Assert.False(rooms.roomList[0].roomButton.interactable);
+        Assert.Throws<System.Exception>(() => GameRun.Do("tap eRoomInfo.RoomSelected @rRoomInfo#1"));
     }
 }
