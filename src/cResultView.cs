@@ -315,7 +315,6 @@ public class cResultView {
 			cGameAudio.Instance.PlaySFX(kAudio.SFX.Draw);
 
 			playerInstance.AddBetCoins();
-			playerInstance.AddCalculatedTrophies();
 
 			// A draw shows 0 coins and 0 trophies with no counter animation.
 			resultRefs.coinsCountTxt.text = string.Empty + 0;
