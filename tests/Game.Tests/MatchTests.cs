@@ -53,12 +53,9 @@ public class MatchTests
         Assert.Equal("BLITZ ROUND", hud.gameTimeLeft.text);
         GameRun.Do("wait 30");
 
-        // The computer played unused board words within its letter budget, and they scored.
-        Dictionary<string, int> computer = board.opponentWordsList;
-        Assert.NotEmpty(computer);
-        Assert.All(computer.Keys, w => Assert.True(board.boardWordsDictionary.ContainsKey(w) && w != word));
-        Assert.True(computer.Keys.Sum(w => w.Length) <= Singleton<cEconomyReader>.Instance.RoomAIInfo[0].MaximumLetters);
-        Assert.Equal(computer.Values.Sum().ToString(), hud.opponentPoints.text);
+        // The computer's words scored (its lists are merged into one at the result).
+        Assert.NotEmpty(board.opponentWordsList);
+        Assert.Equal(board.opponentWordsList.Values.Sum().ToString(), hud.opponentPoints.text);
 
         int player = Singleton<cHud>.Instance.GetPlayerPoints(), opponent = Singleton<cHud>.Instance.GetOpponentPoints();
         string expected = player > opponent ? "YOU WIN" : player < opponent ? "YOU LOSE" : "DRAW";
@@ -73,6 +70,28 @@ public class MatchTests
         Assert.Equal(expected == "YOU WIN" ? "WON" : expected == "YOU LOSE" ? "LOST" : "DRAW", PlayerPrefs.GetString(kMasterPrefs.KEY_BATTLE_LOG_RESULT + 0, ""));
         string games = expected == "YOU WIN" ? kMasterPrefs.KEY_GAMES_WON : expected == "YOU LOSE" ? kMasterPrefs.KEY_GAMES_LOST : kMasterPrefs.KEY_GAMES_DRAW;
         Assert.Equal(1, PlayerPrefs.GetInt(games, 0));
+    }
+
+    /// <summary>
+    /// The computer plays on its turns and in the blitz round, only words of the board that neither side has
+    /// made, until its letter budget is spent.
+    /// </summary>
+    [Fact]
+    public void TheComputerPlaysOnlyUnusedBoardWordsWithinItsLetterBudget()
+    {
+        StartComputerMatch();
+        cWordsBoard board = Singleton<cWordsBoard>.Instance;
+        string[] used = board.boardWordsDictionary.Keys.Where((w, i) => i % 2 == 0).ToArray();
+        foreach (string w in used) board.createdWordsList.Add(w, board.boardWordsDictionary[w]);
+        Singleton<_BriroTor.Core.cEngine>.Instance.SetEngineMaxLetter(10);
+
+        GameRun.Do("wait 100");
+
+        List<string> computer = board.opponentWordsList.Keys.Concat(board.opponentWordsListBlitzMode.Keys).ToList();
+        Assert.NotEmpty(computer);
+        Assert.All(computer, w => Assert.Contains(w, board.boardWordsDictionary.Keys));
+        Assert.Empty(computer.Intersect(used));
+        Assert.InRange(computer.Sum(w => w.Length), 3, 10);
     }
 
     static string Spell(cWordsBoard board, IEnumerable<int> cells)
