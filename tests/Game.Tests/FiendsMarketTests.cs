@@ -1,0 +1,27 @@
+using UnityEngine;
+using Xunit;
+
+public class FiendsMarketTests
+{
+    [Fact]
+    public void BuyingAHatSpendsItsCoinsOwnsItAndKeepsItEquipped()
+    {
+        GameRun.LaunchHome(kMasterPrefs.KEY_TOTAL_COINS, 700, kMasterPrefs.KEY_PLAYER_LEVEL, 2);
+        GameRun.Do("tap cMainHud.SelectFiendsMarket", "wait 2", "tap cFiendsMarket.HatsButtonClicked", "wait 1");
+        rFiendsPropItem hat = Object.FindObjectsOfType<rFiendsPropItem>()[1];
+        Assert.Equal("200", hat.costLbl.text);
+        Assert.True(hat.priceBtn.activeSelf);
+
+        GameRun.Do("tap cFiendsMarket.PurchasePropClicked @rFiendsPropItem#1", "wait 1");
+        Assert.Equal("CONFIRM", GameRun.Find<rCommonDialog>().title.text);
+        GameRun.Do("tap cCommonDialog.YesButtonFunctionality", "wait 2");
+        Assert.Equal("500", GameRun.Find<rMainHud>().totalCoins.text);
+        Assert.False(hat.priceBtn.activeSelf);
+        Assert.True(hat.selectTick.gameObject.activeSelf);
+
+        GameRun.Do("tap cMainHud.SelectHomeButton", "wait 3");
+        Assert.Equal(1, PlayerPrefs.GetInt(kMasterPrefs.KEY_PROP_ID + 12, 0));
+        Assert.Equal(1, PlayerPrefs.GetInt(kMasterPrefs.KEY_HEADWEAR_INDEX, -1));
+        Assert.Equal(500, PlayerPrefs.GetInt(kMasterPrefs.KEY_TOTAL_COINS, 0));
+    }
+}
