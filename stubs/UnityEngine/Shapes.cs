@@ -65,6 +65,7 @@ namespace UnityEngine
             ["rResult.wordGridBgs"] = new Shape { count = 16 },
             ["rResult.wordGridCharactersTxt"] = new Shape { count = 16 },
             ["rBattleLogRow.boardLetters"] = new Shape { count = 16 },
+            ["rChestOpenCard.arrowImg"] = new Shape { parts = "Image sprite=arrowSprite" },
             ["rChestInfo.guranteeCardsParents"] = new Shape { count = 3 },
             ["rChestInfo.guranteeCardImgs"] = new Shape { count = 3 },
             ["rChestInfo.guranteeCardxCount"] = new Shape { count = 3 },
