@@ -31,6 +31,11 @@ public class cCardUpgrade : Singleton<cCardUpgrade>
         {
             callback();
         }
+        // In the tutorial the finished upgrade moves it on to its next prompt.
+        if (Singleton<cTutorial>.Instance.isTutorialMode)
+        {
+            Singleton<cTutorial>.Instance.ExecuteTutorialNextStep();
+        }
     }
 
     public void ScreenTapped()
