@@ -19,6 +19,12 @@ public class TutorialTests
         return "tap eCard." + method + " @rCardItem#" + cards.IndexOf(GameRun.Find<rTutorial>().hand.parent.GetComponent<rCardItem>());
     }
 
+    /// <summary>The drag a player gives for a word of the board, tile by tile.</summary>
+    static string DragWord(string word)
+    {
+        return "drag " + string.Join(" ", Singleton<cGame>.Instance.GetTilesListOfWord(word).Select(t => t - 1));
+    }
+
     [Fact]
     public void AFirstLaunchPlaysTheTutorialToItsEndAndALaterLaunchSkipsIt()
     {
@@ -32,7 +38,10 @@ public class TutorialTests
         Assert.Equal("27", GameRun.Find<rHud>().playerPoints.text);
 
         // The match against the computer: 60 s with the tutorial's bet, paused for two bubbles.
-        GameRun.Do(Bubble, "wait 15", Bubble, "wait 40", Bubble, "wait 40");
+        GameRun.Do(Bubble, "wait 15", Bubble, "wait 2");
+        foreach (string word in Singleton<cWordsBoard>.Instance.boardWordsDictionary.Keys.Take(3)) GameRun.Do(DragWord(word), "wait 1");
+        Assert.True(int.Parse(GameRun.Find<rHud>().playerPoints.text) > 100);
+        GameRun.Do("wait 35", Bubble, "wait 40");
         Assert.Equal("YOU WIN", GameRun.Find<rResult>().resultTxt.text);
 
         GameRun.Do("tap eResult.HomeButtonClicked @rResult#0", "wait 5");
