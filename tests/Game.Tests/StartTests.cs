@@ -12,8 +12,8 @@ public class StartTests
 
         Assert.True(PlayFabClientAPI.IsClientLoggedIn());
         Assert.Equal(ClientState.JoinedLobby, PhotonNetwork.connectionStateDetailed);
-        Assert.Equal(GameState.Tutorial, Singleton<cGame>.Instance.gameState);
-        Assert.Equal(1, Singleton<cTutorial>.Instance.tutorialSteps);
+        Assert.Equal((int)TutorialState.tutorialStartPromptIntro, Singleton<cTutorial>.Instance.tutorialSteps);
+        Assert.Equal(GameState.GamePlay, Singleton<cGame>.Instance.gameState);
         Assert.Null(GameRun.Find<rLoading>());
     }
 
