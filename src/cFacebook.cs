@@ -112,8 +112,7 @@ public class cFacebook : Singleton<cFacebook>
         }
         if (!loginResult.Cancelled)
         {
-            // A login answered while the game is still loading must not end the loading state.
-            if (Singleton<cGame>.Instance.gameState != GameState.Loading) Singleton<cMainHud>.Instance.SelectHomeButton();
+            Singleton<cMainHud>.Instance.SelectHomeButton();
             Singleton<cPlayer>.Instance.GiveFacebookReward();
             GetUserInfo();
         }

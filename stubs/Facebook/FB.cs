@@ -19,9 +19,25 @@ namespace Facebook.Unity
             PlayerLoop.restarted += () => { graph = null; IsInitialized = false; IsLoggedIn = false; };
         }
 
+        /// <summary>The SDK keeps a login on the device across launches, as it keeps its access token; here in the prefs.</summary>
+        const string TokenKey = "FB_ACCESS_TOKEN";
+
         public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
         {
-            PlayerLoop.Later(() => { IsInitialized = true; if (onInitComplete != null) onInitComplete(); });
+            PlayerLoop.Later(() =>
+            {
+                IsInitialized = true;
+                if (PlayerPrefs.HasKey(TokenKey)) ReadGraph();
+                if (onInitComplete != null) onInitComplete();
+            });
+        }
+
+        /// <summary>Logs in as the user in the FB_GRAPH_FILE file: null, or why not.</summary>
+        static string ReadGraph()
+        {
+            try { graph = JsonNode.Parse(File.ReadAllText(Environment.GetEnvironmentVariable("FB_GRAPH_FILE"))); IsLoggedIn = graph is JsonObject; }
+            catch (Exception e) { return e.Message; }
+            return IsLoggedIn ? null : "FB_GRAPH_FILE holds no JSON object";
         }
 
         /// <summary>Logs in as the user in the FB_GRAPH_FILE file; with no such file the user cancels.</summary>
@@ -32,12 +48,7 @@ namespace Facebook.Unity
                 var result = new Result();
                 string path = Environment.GetEnvironmentVariable("FB_GRAPH_FILE");
                 if (string.IsNullOrEmpty(path) || !File.Exists(path)) result.Cancelled = true;
-                else
-                {
-                    try { graph = JsonNode.Parse(File.ReadAllText(path)); IsLoggedIn = graph is JsonObject; }
-                    catch (Exception e) { result.Error = e.Message; }
-                    if (!IsLoggedIn && result.Error == null) result.Error = "FB_GRAPH_FILE holds no JSON object";
-                }
+                else if ((result.Error = ReadGraph()) == null) PlayerPrefs.SetString(TokenKey, "kept");
                 if (callback != null) callback(result);
             });
         }

@@ -58,7 +58,8 @@ public class FacebookTests : IDisposable
     public void ALaterLaunchLogsInAgainAndInvitesPayUpToTheLifetimeCap()
     {
         Environment.SetEnvironmentVariable("FB_GRAPH_FILE", MakeGraph());
-        GameRun.LaunchHome(kMasterPrefs.KEY_IS_FB_LOGGED_IN, 1, kMasterPrefs.KEY_FACEBOOK_REWARD_ON_LOGIN, 1,
+        // The SDK kept its login from the earlier session, as the game's own flag says.
+        GameRun.LaunchHome("FB_ACCESS_TOKEN", "kept", kMasterPrefs.KEY_IS_FB_LOGGED_IN, 1, kMasterPrefs.KEY_FACEBOOK_REWARD_ON_LOGIN, 1,
             kMasterPrefs.KEY_FACEBOOK_INVITE_COUNT, 498, kMasterPrefs.KEY_TOTAL_COINS, 700);
         GameRun.Do("tap cMainHud.SelectFacebookFriendsButton", "wait 1");
         Assert.Equal("Cy", UnityEngine.Object.FindObjectsOfType<rFacebookInviteRow>()[1].name.text);
