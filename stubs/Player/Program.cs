@@ -14,7 +14,8 @@ public static class Program
     const string Help = @"commands:
   wait S                      run S seconds of frames
   tap Class.Method [args] [@Holder#n]
-                              call what a button or animation event calls; args are int, float, bool, text,
+                              call what a button or animation event calls (a method of the game's own
+                              component); args are int, float, bool, text,
                               or Class.field for a component (the one on that field's object);
                               @Holder#n aims at the n-th active Holder (or hands it in as the first argument)
   drag i j k ...              touch board cells i, j, k in order, then lift
@@ -84,14 +85,10 @@ public static class Program
         return words.ToArray();
     }
 
+    /// <summary>Only the game's own classes: the stand-ins are not the player's to reach.</summary>
     static Type GameType(string name)
     {
-        foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-        {
-            Type type = assembly.GetType(name);
-            if (type != null) return type;
-        }
-        throw new Exception("no class " + name);
+        return Assembly.Load("Game").GetType(name) ?? throw new Exception("no class " + name + " in the game");
     }
 
     static bool Active(UnityEngine.Object o)
@@ -138,7 +135,7 @@ public static class Program
         int dot = words[0].LastIndexOf('.');
         Type type = GameType(words[0].Substring(0, dot));
         string name = words[0].Substring(dot + 1);
-        var methods = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).Where(m => m.Name == name).ToList();
+        var methods = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Where(m => m.Name == name).ToList();
         // A button can hand its own component to the method: the holder then goes in as the first argument.
         MethodInfo handed = holder == null ? null : methods.FirstOrDefault(m => m.GetParameters().Length == args.Length + 1
             && m.GetParameters()[0].ParameterType.Name == holder.Split('#')[0]);
