@@ -9,14 +9,10 @@ public class ShareScreen : Singleton<ShareScreen>
 {
     private string screenshotPath;
 
-    /// <summary>
-    /// There is no renderer to read pixels from, so the file is written blank.
-    /// </summary>
     public void TakeScreenShot()
     {
-        Directory.CreateDirectory(Application.persistentDataPath);
         screenshotPath = Path.Combine(Application.persistentDataPath, "screenshot.png");
-        File.WriteAllBytes(screenshotPath, new byte[0]);
+        ScreenCapture.CaptureScreenshot(screenshotPath);
     }
 
     public void ShareScreenshot()

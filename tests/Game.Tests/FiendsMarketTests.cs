@@ -4,7 +4,7 @@ using Xunit;
 public class FiendsMarketTests
 {
     [Fact]
-    public void BuyingAHatSpendsItsCoinsOwnsItAndKeepsItEquipped()
+    public void BuyingAHatSpendsItsCoinsOwnsItKeepsItEquippedAndSharesTheScreen()
     {
         GameRun.LaunchHome(kMasterPrefs.KEY_TOTAL_COINS, 700, kMasterPrefs.KEY_PLAYER_LEVEL, 2);
         GameRun.Do("tap cMainHud.SelectFiendsMarket", "wait 2", "tap cFiendsMarket.HatsButtonClicked", "wait 1");
@@ -18,6 +18,12 @@ public class FiendsMarketTests
         Assert.Equal("500", GameRun.Find<rMainHud>().totalCoins.text);
         Assert.False(hat.priceBtn.activeSelf);
         Assert.True(hat.selectTick.gameObject.activeSelf);
+
+        // Share hands over a picture of the screen.
+        string screenshot = System.IO.Path.Combine(Application.persistentDataPath, "screenshot.png");
+        System.IO.File.Delete(screenshot);
+        GameRun.Do("tap cFiendsMarket.ShareClicked", "wait 2");
+        Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, System.IO.File.ReadAllBytes(screenshot)[..4]);
 
         GameRun.Do("tap cMainHud.SelectHomeButton", "wait 3");
         Assert.Equal(1, PlayerPrefs.GetInt(kMasterPrefs.KEY_PROP_ID + 12, 0));
