@@ -35,6 +35,7 @@ namespace UnityEngine
             ["rRateUs.rateUsStars"] = new Shape { count = 5 },
             ["ChestInfo"] = new Shape { parts = "eChestInfo" },
             ["ChestOpen"] = new Shape { parts = "eChestOpen" },
+            ["MatchMaking"] = new Shape { parts = "eMatchMaking" },
 
             ["rRoomSelection.roomGameObjects"] = new Shape { count = 7, parts = "rRoomInfo, eRoomInfo, Button, Image", under = "panel", x = 600 },
             ["rRoomSelection.roomList"] = new Shape { sameAs = "roomGameObjects" },
