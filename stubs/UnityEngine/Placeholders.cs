@@ -79,7 +79,7 @@ namespace UnityEngine
             return prefabs[name] = prefab;
         }
 
-        /// <summary>Adds components given as "Type" or "Type field=Value" (a blank asset of that name for an asset field), and children given as "N*Type", separated by commas.</summary>
+        /// <summary>Adds components given as "Type" or "Type field=Value" (a field or property; a blank asset of that name for an asset field), and children given as "N*Type", separated by commas.</summary>
         static Component AddParts(GameObject go, params string[] parts)
         {
             Component first = null;
@@ -99,6 +99,8 @@ namespace UnityEngine
                 foreach (var setting in words.Skip(1))
                 {
                     var kv = setting.Split('=');
+                    var prop = type.GetProperty(kv[0]);
+                    if (prop != null) { prop.SetValue(c, Convert.ChangeType(kv[1], prop.PropertyType)); continue; }
                     var f = type.GetField(kv[0]);
                     f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, kv[1]) : typeof(Object).IsAssignableFrom(f.FieldType) ? Blank(f.FieldType, kv[1]) : Convert.ChangeType(kv[1], f.FieldType));
                 }

@@ -68,6 +68,7 @@ namespace UnityEngine
             ["rFiendMarketItems.fiendsImages"] = new Shape { count = 3 },
             ["rBackground.roomBackgroundsSprite"] = new Shape { count = 7 },
             ["rStarterPack.roomBannerSprites"] = new Shape { count = 8 },
+            ["rLoading.loadingSprite"] = new Shape { parts = "Image fillAmount=0" },
 
             ["rMarket.GemsItems"] = new Shape { parts = "3*rMarketItem" },
             ["rMarket.CoinsItems"] = new Shape { parts = "3*rMarketItem" },
