@@ -187,6 +187,7 @@ namespace UnityEngine
             }
             if (!typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject)) return Blank(type, name);
             var child = Child(go, name);
+            if (shape.hidden) child.SetActive(false);
             child.transform.localPosition = new Vector3(shape.x * (index + (shape.count > 0 ? 0 : 1)), 0, 0);
             var made = AddParts(child, shape.parts);
             if (type == typeof(GameObject)) return child;

@@ -4,12 +4,13 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     /// <summary>One entry of the shape table: how many elements a field holds, which components its objects carry,
-    /// which field's object they sit under, where they sit, or whose objects they are.</summary>
+    /// which field's object they sit under, where they sit, whose objects they are, or that they start hidden.</summary>
     class Shape
     {
         public int count;
         public string parts, under, sameAs;
         public float x;
+        public bool hidden;
     }
 
     static class Shapes
@@ -79,11 +80,48 @@ namespace UnityEngine
             ["rResult.wordGridCharactersTxt"] = new Shape { count = 16 },
             ["rBattleLogRow.boardLetters"] = new Shape { count = 16 },
             ["rChestOpenCard.arrowImg"] = new Shape { parts = "Image sprite=arrowSprite" },
-            ["rChestInfo.guranteeCardsParents"] = new Shape { count = 3 },
+            ["rChestInfo.guranteeCardsParents"] = new Shape { count = 3, hidden = true },
             ["rChestInfo.guranteeCardImgs"] = new Shape { count = 3 },
             ["rChestInfo.guranteeCardxCount"] = new Shape { count = 3 },
             ["rChestInfo.guranteeCardLbl"] = new Shape { count = 3 },
             ["rChatItem.chatBubblesObjects"] = new Shape { count = 6 },
+
+            // Objects that the code shows only when something happens (dialogs, notices, blockers, bubbles, effects) start hidden.
+            ["rTutorial.FiendMessage"] = new Shape { hidden = true },
+            ["rTutorial.darkBg"] = new Shape { hidden = true },
+            ["rTutorial.hand"] = new Shape { hidden = true },
+            ["rMainHud.shopNotificationObject"] = new Shape { hidden = true },
+            ["rMainHud.blocker"] = new Shape { hidden = true },
+            ["rMatchMaking.opponentPicture"] = new Shape { hidden = true },
+            ["rMatchMaking.prizeText"] = new Shape { hidden = true },
+            ["rMatchMaking.instantGlow"] = new Shape { hidden = true },
+            ["rMatchMaking.instantRoundGlow"] = new Shape { hidden = true },
+            ["rHud.blitzTurnImage"] = new Shape { hidden = true },
+            ["rHud.bothGoImage"] = new Shape { hidden = true },
+            ["rHud.chatDialog"] = new Shape { hidden = true },
+            ["rHud.playerChatMessageObject"] = new Shape { hidden = true },
+            ["rHud.playerMessageBubble"] = new Shape { hidden = true },
+            ["rHud.opponentMessageBubble"] = new Shape { hidden = true },
+            ["rHud.reconnecting"] = new Shape { hidden = true },
+            ["rHud.noInternetDialog"] = new Shape { hidden = true },
+            ["rHud.blocker"] = new Shape { hidden = true },
+            ["rWordsBoard.blocker"] = new Shape { hidden = true },
+            ["rWordsBoard.animatedTextSprite"] = new Shape { hidden = true },
+            ["rWordsBoard.floatingText"] = new Shape { hidden = true },
+            ["rWordsBoard.opponentLeft"] = new Shape { hidden = true },
+            ["rWordsBoard.handImage"] = new Shape { hidden = true },
+            ["rResult.starsParticleObj"] = new Shape { hidden = true },
+            ["rResult.rematchMessage"] = new Shape { hidden = true },
+            ["rResult.rematchText"] = new Shape { hidden = true },
+            ["rChestInfo.guranteeContainer"] = new Shape { hidden = true },
+            ["rChestInfo.blocker"] = new Shape { hidden = true },
+            ["rChestOpen.openBox"] = new Shape { hidden = true },
+            ["rChestOpen.CardsCounterAnimator"] = new Shape { hidden = true },
+            ["rChestOpen.chestBoxParticle"] = new Shape { hidden = true },
+            ["rChestOpenCard.upgradeAvailbleTxtLbl"] = new Shape { hidden = true },
+            ["rChestOpenCard.legendaryGatherParticle"] = new Shape { hidden = true },
+            ["rChestOpenCard.legendaryBlastParticle"] = new Shape { hidden = true },
+            ["rChestOpenCard.legendaryTrailParticle"] = new Shape { hidden = true },
 
             ["rChestLevels.woodenChestSprites"] = new Shape { count = 4 },
             ["rChestLevels.crownChestSprites"] = new Shape { count = 4 },
