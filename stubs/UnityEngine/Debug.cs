@@ -10,7 +10,6 @@ namespace UnityEngine
         public static readonly List<Exception> exceptions = new List<Exception>();
 
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogException(Exception exception) { exceptions.Add(exception); Console.WriteLine("Exception: " + exception); }
     }

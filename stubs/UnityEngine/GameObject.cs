@@ -115,13 +115,6 @@ namespace UnityEngine
             return c;
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
-        public void SendMessage(string methodName, object value)
-        {
-            foreach (var c in components.ToArray())
-                if (c is MonoBehaviour mb && !mb.destroyed) mb.Call(methodName, value == null ? new object[0] : new[] { value });
-        }
-
         public static GameObject Find(string name)
         {
             return all.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.name == name);

@@ -55,7 +55,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
         public static void SetString(string key, string value) { Store[key] = "s" + (value ?? ""); }
         public static bool HasKey(string key) { return Store.ContainsKey(key); }
-        public static void DeleteKey(string key) { Store.Remove(key); }
         public static void DeleteAll() { Store.Clear(); }
 
         /// <summary>Writes the store to the file.</summary>
@@ -72,8 +71,5 @@ namespace UnityEngine
         {
             foreach (var kv in Store) yield return new KeyValuePair<string, string>(kv.Key, kv.Value.Substring(1));
         }
-
-        /// <summary>Forgets the store in memory, so the next use loads the file again (for a fresh run).</summary>
-        public static void Reload() { store = null; }
     }
 }

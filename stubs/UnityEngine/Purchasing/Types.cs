@@ -66,8 +66,6 @@ namespace UnityEngine.Purchasing
     public class ProductMetadata
     {
         public string localizedPriceString = string.Empty;
-        public decimal localizedPrice;
-        public string isoCurrencyCode = string.Empty;
     }
 
     public class Product
@@ -79,10 +77,7 @@ namespace UnityEngine.Purchasing
 
         public ProductDefinition definition { get; private set; }
         public ProductMetadata metadata { get; } = new ProductMetadata();
-        public bool availableToPurchase { get { return true; } }
         public string receipt { get; internal set; }
-        public bool hasReceipt { get { return receipt != null; } }
-        public string transactionID { get; internal set; }
     }
 
     public class ProductCollection

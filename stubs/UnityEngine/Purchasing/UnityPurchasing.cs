@@ -65,7 +65,6 @@ namespace UnityEngine.Purchasing
             string signature = Convert.ToBase64String(Guid.NewGuid().ToByteArray());
             IssuedReceipts.Issue(json, signature);
             string payload = JsonSerializer.Serialize(new Dictionary<string, string> { { "json", json }, { "signature", signature } }, plain);
-            product.transactionID = orderId;
             product.receipt = JsonSerializer.Serialize(new Dictionary<string, string> { { "Store", "GooglePlay" }, { "TransactionID", orderId }, { "Payload", payload } }, plain);
             Debug.Log("[Purchasing] " + productId + ": paid, order " + orderId);
             PlayerLoop.Later(() => listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product }));
