@@ -10,12 +10,11 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
 
-        /// <summary>The state last played, and the normalized time it was played from.</summary>
+        /// <summary>The state last played.</summary>
         public string state { get; private set; }
-        public float stateTime { get; private set; }
 
-        public void Play(string stateName) { if (state != stateName) stateTime = 0; state = stateName; }
-        public void Play(string stateName, int layer, float normalizedTime) { state = stateName; stateTime = normalizedTime; }
+        public void Play(string stateName) { state = stateName; }
+        public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = state }; }
     }
 
@@ -64,12 +63,10 @@ namespace UnityEngine
         public bool mute, loop;
 
         public bool isPlaying { get; private set; }
-        /// <summary>The clip last played, by Play or PlayOneShot.</summary>
-        public AudioClip lastPlayed { get; private set; }
 
-        public void Play() { isPlaying = clip != null; lastPlayed = clip; }
+        public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip oneShot) { lastPlayed = oneShot; }
-        public void PlayOneShot(AudioClip oneShot, float volumeScale) { lastPlayed = oneShot; }
+        public void PlayOneShot(AudioClip oneShot) { }
+        public void PlayOneShot(AudioClip oneShot, float volumeScale) { }
     }
 }

@@ -10,9 +10,7 @@ namespace UnityEngine.UI
         public bool raycastTarget = true;
 
         public Color color { get { return graphicColor; } set { graphicColor = value; } }
-        public Material material { get { return graphicMaterial ?? defaultMaterial; } set { graphicMaterial = value; } }
-        public static Material defaultGraphicMaterial { get; } = new Material { name = "Default UI Material" };
-        public virtual Material defaultMaterial { get { return defaultGraphicMaterial; } }
+        public Material material { get { return graphicMaterial; } set { graphicMaterial = value; } }
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
         /// <summary>The alpha the last CrossFadeAlpha moves toward, reached after its duration (time of the player loop).</summary>
         public float crossFadeAlpha { get; private set; } = 1f;

@@ -1,6 +1,4 @@
 // Stand-in for Unity UI's Selectable, Button, Slider, ScrollRect and InputField: controls that keep their values.
-using UnityEngine.Events;
-
 namespace UnityEngine.UI
 {
     public class Selectable : Behaviour
@@ -10,9 +8,6 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
-        public class ButtonClickedEvent : UnityEvent { }
-
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
     public class Slider : Selectable
@@ -29,8 +24,6 @@ namespace UnityEngine.UI
     {
         public Vector2 velocity;
         public float decelerationRate = 0.135f;
-        public float horizontalNormalizedPosition, verticalNormalizedPosition;
-
     }
 
     public class InputField : Selectable
