@@ -1,4 +1,4 @@
-// Stand-in for Unity's coroutine handle and yield instructions (WaitForSeconds, WaitForEndOfFrame, WaitUntil, WaitWhile).
+// Stand-in for Unity's coroutine handle and yield instructions (WaitForSeconds, WaitUntil).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,8 +24,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
     /// <summary>A yield that holds the coroutine while keepWaiting is true.</summary>
     public abstract class CustomYieldInstruction
     {
@@ -37,12 +35,5 @@ namespace UnityEngine
         readonly Func<bool> predicate;
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
         public override bool keepWaiting { get { return !predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
     }
 }

@@ -50,7 +50,7 @@ namespace UnityEngine
             foreach (var mb in Behaviours())
                 if (mb.live && mb.started && !mb.destroyed) mb.Call("Update");
 
-            StepCoroutines(false);
+            StepCoroutines();
             foreach (var inv in invokes.Where(i => i.at <= Time.now + epsilon).ToArray())
             {
                 invokes.Remove(inv);
@@ -58,7 +58,6 @@ namespace UnityEngine
             }
             var tweens = tweenUpdate;
             if (tweens != null) Guard(() => tweens(step));
-            StepCoroutines(true);
 
             foreach (var d in destroys.Where(d => d.at <= Time.now + epsilon).ToArray())
             {
@@ -124,12 +123,11 @@ namespace UnityEngine
             }
         }
 
-        static void StepCoroutines(bool endOfFrame)
+        static void StepCoroutines()
         {
             foreach (var co in routines.ToArray())
             {
-                if (co.done || co.frame == Time.frameCount && !endOfFrame) continue;
-                if ((co.wait is WaitForEndOfFrame) != endOfFrame) continue;
+                if (co.done || co.frame == Time.frameCount) continue;
                 if (Ready(co)) Advance(co);
             }
             routines.RemoveAll(c => c.done);

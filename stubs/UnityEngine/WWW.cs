@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
 
@@ -47,10 +47,7 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !isDone; } }
 
         public string error { get { return isDone ? fetch.Result.error : null; } }
-        public byte[] bytes { get { return isDone ? fetch.Result.bytes : new byte[0]; } }
-        public string text { get { return Encoding.UTF8.GetString(bytes); } }
+        public string text { get { return isDone ? Encoding.UTF8.GetString(fetch.Result.bytes) : ""; } }
         public Texture2D texture { get { return new Texture2D(1, 1) { name = url }; } }
-
-        public void Dispose() { }
     }
 }
