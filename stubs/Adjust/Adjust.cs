@@ -1,17 +1,13 @@
-// Stand-in for the Adjust SDK (com.adjust.sdk): records and prints each tracked event.
-using System.Collections.Generic;
+// Stand-in for the Adjust SDK (com.adjust.sdk): prints each tracked event.
 using UnityEngine;
 
 namespace com.adjust.sdk
 {
     public static class Adjust
     {
-        public static readonly List<string> Asked = new List<string>();
-
         public static void trackEvent(AdjustEvent adjustEvent)
         {
             string line = adjustEvent.eventToken + (adjustEvent.currency == null ? string.Empty : " revenue " + adjustEvent.revenue + " " + adjustEvent.currency);
-            Asked.Add(line);
             Debug.Log("[Adjust] " + line);
         }
     }

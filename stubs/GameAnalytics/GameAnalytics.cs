@@ -1,16 +1,12 @@
-// Stand-in for the GameAnalytics SDK: records and prints each design event.
-using System.Collections.Generic;
+// Stand-in for the GameAnalytics SDK: prints each design event.
 using UnityEngine;
 
 namespace GameAnalyticsSDK
 {
     public static class GameAnalytics
     {
-        public static readonly List<string> Asked = new List<string>();
-
         public static void NewDesignEvent(string eventName)
         {
-            Asked.Add(eventName);
             Debug.Log("[GameAnalytics] " + eventName);
         }
     }

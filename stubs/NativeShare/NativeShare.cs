@@ -1,10 +1,9 @@
-// Stand-in for a native share sheet: records and prints the files and text it is asked to share.
+// Stand-in for a native share sheet: prints the files and text it is asked to share.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class NativeShare
 {
-    public static readonly List<string> Asked = new List<string>();
     readonly List<string> files = new List<string>();
     string text = string.Empty;
 
@@ -23,7 +22,6 @@ public class NativeShare
     public void Share()
     {
         string line = "Share [" + string.Join(", ", files) + "] " + text;
-        Asked.Add(line);
         Debug.Log("[NativeShare] " + line);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity Analytics (UnityEngine.Analytics): records and prints each custom event with its data.
+// Stand-in for Unity Analytics (UnityEngine.Analytics): prints each custom event with its data.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -8,8 +8,6 @@ namespace UnityEngine.Analytics
 
     public static class Analytics
     {
-        public static readonly List<string> Asked = new List<string>();
-
         public static AnalyticsResult CustomEvent(string customEventName)
         {
             return CustomEvent(customEventName, null);
@@ -18,7 +16,6 @@ namespace UnityEngine.Analytics
         public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
         {
             string line = customEventName + (eventData == null ? string.Empty : " " + string.Join(", ", eventData.Select(p => p.Key + "=" + p.Value)));
-            Asked.Add(line);
             Debug.Log("[Analytics] " + line);
             return AnalyticsResult.Ok;
         }
