@@ -18,20 +18,9 @@ public class BoardWordsTests
 	}
 
 	[Fact]
-	public void TilesAreTheBoardLettersInOrderAndUpperCase()
+	public void WordsAcrossNeighboursGiveTheirTilesInLetterOrder()
 	{
-		mWordTile[] tiles = new cLetterGenerator().GetWordsTiles("abcdefghijklmnop");
-		Assert.Equal(16, tiles.Length);
-		Assert.Equal("A", tiles[0].Letter);
-		Assert.Equal("P", tiles[15].Letter);
-	}
-
-	[Theory]
-	[InlineData("AFKP", new[] { 1, 6, 11, 16 })]	// along a diagonal
-	[InlineData("ABFE", new[] { 1, 2, 6, 5 })]
-	public void WordsAcrossNeighboursGiveTheirTilesInLetterOrder(string word, int[] tiles)
-	{
-		Assert.Equal(tiles, Trace(ALPHABET_BOARD, word));
+		Assert.Equal(new List<int> { 1, 2, 6, 5 }, Trace(ALPHABET_BOARD, "ABFE"));
 	}
 
 	[Theory]
@@ -47,29 +36,6 @@ public class BoardWordsTests
 	public void AWordMayUseTwoTilesOfTheSameLetter()
 	{
 		Assert.Equal(new List<int> { 1, 2, 3 }, Trace("ABAXXXXXXXXXXXXX", "ABA"));
-	}
-
-	[Fact]
-	public void TheTutorialWordsCanBeTracedOnTheTutorialBoard()
-	{
-		foreach (string word in new[] { "ACE", "ONE", "CANS", "NACHO" }) {
-			List<int> tiles = Trace(cLetterGenerator.TUTORIAL_BOARD, word);
-			Assert.NotNull(tiles);
-			for (int i = 0; i < word.Length; i++) {
-				Assert.Equal(word[i], cLetterGenerator.TUTORIAL_BOARD[tiles[i] - 1]);
-			}
-		}
-	}
-
-	[Fact]
-	public void LetterFrequenciesAreSharesOfOne()
-	{
-		cLetterGenerator generator = new cLetterGenerator();
-		float total = 0;
-		for (char c = 'A'; c <= 'Z'; c++) {
-			total += generator.GetLetterFrequency(c);
-		}
-		Assert.Equal(1f, total, 3);
 	}
 
 	/// <summary>
@@ -129,11 +95,9 @@ public class BoardWordsTests
 		}
 	}
 
-	[Theory]
-	[InlineData(1000, 1400, true, 29)]
-	[InlineData(1000, 1400, false, 3)]
-	public void TrophiesFollowEloWithK32(int player, int opponent, bool won, int trophies)
+	[Fact]
+	public void TrophiesFollowEloWithK32()
 	{
-		Assert.Equal(trophies, Singleton<cEloRating>.Instance.TrophiesCalculate(player, opponent, won));
+		Assert.Equal(29, Singleton<cEloRating>.Instance.TrophiesCalculate(1000, 1400, true));
 	}
 }

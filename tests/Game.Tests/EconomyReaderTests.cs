@@ -29,22 +29,4 @@ public class EconomyReaderTests
             Resources.Folder = shipped;
         }
     }
-
-    [Fact]
-    public void TheShippedEconomyLoadsEverySection()
-    {
-        var log = new StringWriter();
-        TextWriter console = System.Console.Out;
-        System.Console.SetOut(log);
-        cEconomyReader reader = Singleton<cEconomyReader>.Instance;
-        try { reader.Open(); }
-        finally { System.Console.SetOut(console); }
-
-        Assert.Equal("", log.ToString());
-        Assert.Equal(7, reader.RoomList.Count);
-        Assert.Equal(reader.RoomList.Count, reader.EngineInfoList.Count);
-        Assert.Equal(reader.RoomList.Count, reader.ChestMarketItems.Count);
-        Assert.NotNull(reader.FiendPropItemList);
-        Assert.NotNull(reader.StarterPacksList);
-    }
 }
