@@ -18,7 +18,7 @@ public class MatchTests
     }
 
     [Fact]
-    public void AMatchAgainstTheComputerStakesScoresWordsAndEndsWithTheResultAndHome()
+    public void AMatchAgainstTheComputerStakesScoresWordsAndEndsWithTheResultHomeAndLeaderboard()
     {
         StartComputerMatch();
         cGame game = Singleton<cGame>.Instance;
@@ -70,6 +70,13 @@ public class MatchTests
         Assert.Equal(expected == "YOU WIN" ? "WON" : expected == "YOU LOSE" ? "LOST" : "DRAW", PlayerPrefs.GetString(kMasterPrefs.KEY_BATTLE_LOG_RESULT + 0, ""));
         string games = expected == "YOU WIN" ? kMasterPrefs.KEY_GAMES_WON : expected == "YOU LOSE" ? kMasterPrefs.KEY_GAMES_LOST : kMasterPrefs.KEY_GAMES_DRAW;
         Assert.Equal(1, PlayerPrefs.GetInt(games, 0));
+
+        // The leaderboard holds this player alone, with the trophies the match reported.
+        GameRun.Do("tap eRoomSelection.LeaderBoardClicked", "wait 1");
+        rLeaderboardItem item = Assert.Single(Object.FindObjectsOfType<rLeaderboardItem>());
+        Assert.Equal("1", item.rank.text);
+        Assert.Equal(Singleton<cMasterPrefs>.Instance.PlayerName, item.name.text);
+        Assert.Equal(PlayerPrefs.GetInt(kMasterPrefs.KEY_PLAYER_TROPHIES, 0).ToString(), item.trophies.text);
     }
 
     /// <summary>

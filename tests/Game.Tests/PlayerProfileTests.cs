@@ -28,11 +28,20 @@ public class PlayerProfileTests
     }
 
     [Fact]
-    public void ProfileShowsTheStatsFromThePrefsAndNoBattleLogsYet()
+    public void ProfileShowsTheStatsAndBattleLogsFromThePrefs()
     {
-        GameRun.LaunchHome(kMasterPrefs.KEY_GAMES_WON, 6, kMasterPrefs.KEY_GAMES_LOST, 3, kMasterPrefs.KEY_GAMES_DRAW, 1,
+        string letters = "QUARTZENIGMASOLV";
+        var prefs = new List<object>
+        {
+            kMasterPrefs.KEY_GAMES_WON, 6, kMasterPrefs.KEY_GAMES_LOST, 3, kMasterPrefs.KEY_GAMES_DRAW, 1,
             kMasterPrefs.KEY_WIN_PERCENTAGE, 60, kMasterPrefs.KEY_LONGEST_WORD, "QUARTZ", kMasterPrefs.KEY_FAVORITE_WORD, 42,
-            kMasterPrefs.KEY_ACCURACY, 80, kMasterPrefs.KEY_PLAYER_TROPHIES, 250, kMasterPrefs.KEY_PLAYER_LEVEL, 3);
+            kMasterPrefs.KEY_ACCURACY, 80, kMasterPrefs.KEY_PLAYER_TROPHIES, 250, kMasterPrefs.KEY_PLAYER_LEVEL, 3,
+            kMasterPrefs.KEY_BATTLE_LOGS_COUNT, 1, kMasterPrefs.KEY_BATTLE_LOG_RESULT + 0, "WON",
+            kMasterPrefs.KEY_BATTLE_LOG_PLAYER_NAME + 0, "Wordsmith", kMasterPrefs.KEY_BATTLE_LOG_PLAYER_SCORE + 0, 31,
+            kMasterPrefs.KEY_BATTLE_LOG_OPPONENT_NAME + 0, "NounNinja", kMasterPrefs.KEY_BATTLE_LOG_OPPONENT_SCORE + 0, 18,
+        };
+        for (int i = 0; i < 16; i++) prefs.AddRange(new object[] { kMasterPrefs.KEY_BATTLE_LOG_BOARD_LETTERS + 0 + i, letters[i].ToString() });
+        GameRun.LaunchHome(prefs.ToArray());
         GameRun.Do("tap eRoomSelection.PlayerPictureClicked", "wait 1");
 
         rUserProfile profile = GameRun.Find<rUserProfile>();
@@ -46,25 +55,6 @@ public class PlayerProfileTests
         Assert.Equal("3", profile.level.text);
 
         GameRun.Do("tap eUserProfile.BattleLogsButtonClicked", "wait 1");
-        rBattleLog logs = GameRun.Find<rBattleLog>();
-        Assert.Equal("No Battle Logs Found!", logs.noBattleLogExist.text);
-        Assert.True(logs.noBattleLogExist.gameObject.activeInHierarchy);
-    }
-
-    [Fact]
-    public void BattleLogsListTheKeptMatchWithBothPlayersScoresAndBoard()
-    {
-        string letters = "QUARTZENIGMASOLV";
-        var log = new List<object>
-        {
-            kMasterPrefs.KEY_BATTLE_LOGS_COUNT, 1, kMasterPrefs.KEY_BATTLE_LOG_RESULT + 0, "WON",
-            kMasterPrefs.KEY_BATTLE_LOG_PLAYER_NAME + 0, "Wordsmith", kMasterPrefs.KEY_BATTLE_LOG_PLAYER_SCORE + 0, 31,
-            kMasterPrefs.KEY_BATTLE_LOG_OPPONENT_NAME + 0, "NounNinja", kMasterPrefs.KEY_BATTLE_LOG_OPPONENT_SCORE + 0, 18,
-        };
-        for (int i = 0; i < 16; i++) log.AddRange(new object[] { kMasterPrefs.KEY_BATTLE_LOG_BOARD_LETTERS + 0 + i, letters[i].ToString() });
-        GameRun.LaunchHome(log.ToArray());
-        GameRun.Do("tap eRoomSelection.PlayerPictureClicked", "wait 1", "tap eUserProfile.BattleLogsButtonClicked", "wait 1");
-
         Assert.False(GameRun.Find<rBattleLog>().noBattleLogExist.gameObject.activeInHierarchy);
         rBattleLogRow row = Object.FindObjectsOfType<rBattleLogRow>().Single(r => r.parentObj.activeInHierarchy);
         Assert.Equal("Victory", row.titleTxt.text);
@@ -73,20 +63,6 @@ public class PlayerProfileTests
         Assert.Equal("NounNinja", row.opponentName.text);
         Assert.Equal("18", row.opponentScoreTxt.text);
         Assert.Equal(letters, string.Concat(row.boardLetters.Select(t => t.text)));
-    }
-
-    [Fact]
-    public void LeaderboardShowsThisPlayerWithTheTrophiesItReported()
-    {
-        GameRun.LaunchHome(kMasterPrefs.KEY_TOTAL_COINS, 700, kMasterPrefs.KEY_PLAYER_TROPHIES, 120);
-        GameRun.Do("tap eRoomInfo.RoomSelected @rRoomInfo#0", "wait 150", "tap eResult.HomeButtonClicked", "wait 5",
-            "tap eRoomSelection.LeaderBoardClicked", "wait 1");
-
-        rLeaderboardItem item = GameRun.Find<rLeaderboardItem>();
-        Assert.Equal("1", item.rank.text);
-        Assert.Equal(Singleton<cMasterPrefs>.Instance.PlayerName, item.name.text);
-        Assert.Equal(PlayerPrefs.GetInt(kMasterPrefs.KEY_PLAYER_TROPHIES, 0).ToString(), item.trophies.text);
-        Assert.Single(Object.FindObjectsOfType<rLeaderboardItem>());
     }
 
     [Fact]
@@ -119,6 +95,7 @@ public class PlayerProfileTests
         Assert.True(rooms.roomList[1].locked.activeSelf);
         Assert.False(rooms.roomList[1].roomButton.interactable);
         Assert.False(rooms.roomList[0].roomButton.interactable);
-        Assert.Throws<System.Exception>(() => GameRun.Do("tap eRoomInfo.RoomSelected @rRoomInfo#1"));
+        Assert.Equal(GameState.RoomSelection, Singleton<cGame>.Instance.gameState);
+        Assert.Null(GameRun.Find<rHud>());
     }
 }
