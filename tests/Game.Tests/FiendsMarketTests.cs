@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -20,10 +21,10 @@ public class FiendsMarketTests
         Assert.True(hat.selectTick.gameObject.activeSelf);
 
         // Share hands over a picture of the screen.
-        string screenshot = System.IO.Path.Combine(Application.persistentDataPath, "screenshot.png");
-        System.IO.File.Delete(screenshot);
+        string screenshot = Path.Combine(Application.persistentDataPath, "screenshot.png");
+        File.Delete(screenshot);
         GameRun.Do("tap cFiendsMarket.ShareClicked", "wait 2");
-        Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, System.IO.File.ReadAllBytes(screenshot)[..4]);
+        Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(screenshot)[..4]);
 
         GameRun.Do("tap cMainHud.SelectHomeButton", "wait 3");
         Assert.Equal(1, PlayerPrefs.GetInt(kMasterPrefs.KEY_PROP_ID + 12, 0));

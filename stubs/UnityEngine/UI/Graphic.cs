@@ -4,13 +4,12 @@ namespace UnityEngine.UI
     public abstract class Graphic : Behaviour
     {
         Color graphicColor = Color.white;
-        Material graphicMaterial;
         float fadeFrom, fadeTo, fadeTime, fadeElapsed;
 
         public bool raycastTarget = true;
 
         public Color color { get { return graphicColor; } set { graphicColor = value; } }
-        public Material material { get { return graphicMaterial; } set { graphicMaterial = value; } }
+        public Material material { get; set; }
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
         /// <summary>The alpha the last CrossFadeAlpha moves toward, reached after its duration (time of the player loop).</summary>
         public float crossFadeAlpha { get; private set; } = 1f;
