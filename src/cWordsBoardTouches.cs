@@ -30,9 +30,8 @@ public class cWordsBoardTouches : MonoBehaviour {
 		}
 		if(!Singleton<cHud>.Instance.IsGameTimerOn ()) return;
 
-		if(Input.touchCount <0)return;
-
-		touch = Input.GetTouch(0);
+		if(Input.touchCount >0)
+			touch = Input.GetTouch(0);
 
 		Vector2 touchPosition = Camera.main.ScreenToWorldPoint(touch.position);
 		
