@@ -288,7 +288,7 @@ public class cHud : Singleton<cHud>
 
 	public void StopTimer()
 	{
-		if( isTimerOn )
+		if( isTimerOn || timerCoroutine != null )
 		{
 			if(timerCoroutine != null)
 				StopCoroutine(timerCoroutine);

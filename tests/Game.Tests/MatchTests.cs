@@ -79,6 +79,20 @@ public class MatchTests
         Assert.Equal(PlayerPrefs.GetInt(kMasterPrefs.KEY_PLAYER_TROPHIES, 0).ToString(), item.trophies.text);
     }
 
+    /// <summary>A timer stopped while paused ends its countdown, so the started one alone drains the clock.</summary>
+    [Fact]
+    public void ATimerStoppedWhilePausedCountsDownOnceWhenStartedAgain()
+    {
+        StartComputerMatch();
+        cHud hud = Singleton<cHud>.Instance;
+        hud.PauseGameTimer();
+        hud.StopTimer();
+        hud.StartGameTimer();
+        float time = hud.GetPlayerGameTime();
+        GameRun.Do("wait 2");
+        Assert.Equal(time - 2, hud.GetPlayerGameTime());
+    }
+
     /// <summary>
     /// The computer plays on its turns and in the blitz round, only words of the board that neither side has
     /// made, until its letter budget is spent.
