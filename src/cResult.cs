@@ -235,7 +235,7 @@ public class cResult : Singleton<cResult> {
         Singleton<cHud>.Instance.PlayInitialAnimation();
         Singleton<cViewStack>.Instance.RemoveLastState();
 
-        Close();
+        resultView.Close();
     }
 
     public void PlayStatsShowAnimation() {
