@@ -144,6 +144,7 @@ public class cHud : Singleton<cHud>
 
 		if(tutorialInstance.isTutorialMode)
 		{
+			turnTimeLeft = tutorialTurnTime;
 			SetTurnTime((int)tutorialTurnTime);
 		}
 		else
