@@ -498,8 +498,10 @@ public class cHudView
 		// LocalTime makes the check run once per distinct second, even when called every frame.
 		if(LocalTime != timeLeft)
 		{
-			// Ticks only when the difference from playerTimeAnimationFactor is a positive multiple
-			// of 10. The tutorial mutes the sound but keeps the pulse.
+			if(LocalTime == -1)
+				playerTimeAnimationFactor = timeLeft;
+			// Ticks only when the difference from playerTimeAnimationFactor, the first second
+			// seen, is a positive multiple of 10. The tutorial mutes the sound but keeps the pulse.
 			if((playerTimeAnimationFactor - timeLeft) > 0 && (playerTimeAnimationFactor - timeLeft) % 10 == 0)
 			{
 				if(!Singleton<cTutorial>.Instance.isTutorialMode)
