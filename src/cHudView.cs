@@ -897,7 +897,7 @@ public class cHudView
 
 	public void EnableShuffle(bool enable)
 	{
-		gameHudRefs.shuffleButton.enabled = false;
+		gameHudRefs.shuffleButton.enabled = enable;
 	}
 
 	public void SetTutorialHud()
