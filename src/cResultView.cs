@@ -51,6 +51,7 @@ public class cResultView {
 		playerCreatedWordsCount = _playerCreatedWordsCount;
 		calculatedTrophiesOnWin = 0;
 		stopFiendsAnim = false;
+		isEmptyVictorySlotAvailable = false;
 		gameInstance = cGame.Instance;
 		playerInstance = cPlayer.Instance;
 		selectedRoom = cRoomSelection.Instance.GetSelectedRoom();
