@@ -73,6 +73,7 @@ public class cMatchMakingView
         SetRoomTitle(roomIDForTitle - 1);
 
         isMatchFound = false;
+        initialAnimationCompleted = false;
 
         ResetOpponentInfo();
 
