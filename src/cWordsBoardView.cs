@@ -1560,7 +1560,7 @@ public class cWordsBoardView{
             textComponent.resizeTextMaxSize = maxSize;
             textComponent.resizeTextMinSize = minSize;
         }
-        textComponent.resizeTextForBestFit = true;
+        textComponent.resizeTextForBestFit = bestFit;
 
         return labelInstance;
     }
