@@ -190,6 +190,9 @@ public class cChatView : MonoBehaviour {
 
 
 	public void StartDrag () {
+		if (buyButtonSequence != null) {
+			buyButtonSequence.Kill();
+		}
 		DOTween.Sequence ().Append(chatRefs.bottomElements.DOScale (Vector3.zero, 0.1f).SetEase(Ease.InBack)).Play();
 		isDragging = true;
 	}
