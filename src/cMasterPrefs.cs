@@ -581,13 +581,13 @@ public class cMasterPrefs : Singleton<cMasterPrefs>{
     public int TotalWinningCoins{
         get{
             if(_totalWinningCoins == -1){ 
-                _totalWinningCoins = _playerPrefs.GetInt("KEY_TOTAL_GAMES", 0);
+                _totalWinningCoins = _playerPrefs.GetInt("KEY_TOTAL_WINNING_COINS", 0);
             }
             return _totalWinningCoins;
         }
         set{
             _totalWinningCoins = value;
-            _playerPrefs.SetInt("KEY_TOTAL_GAMES", _totalWinningCoins);
+            _playerPrefs.SetInt("KEY_TOTAL_WINNING_COINS", _totalWinningCoins);
         }
     }
     

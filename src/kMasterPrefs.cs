@@ -53,7 +53,7 @@ public class kMasterPrefs {
 	public const string KEY_GAMES_DRAW							= "KEY_GAMES_DRAW";
 	public const string KEY_CHAMPIONSHIPS_WON					= "KEY_CHAMPIONSHIPS_WON";
 	public const string KEY_TOURNAMENTS_WON						= "KEY_TOURNAMENTS_WON";
-	public const string KEY_TOTAL_WINNING_COINS					= "KEY_TOTAL_GAMES";
+	public const string KEY_TOTAL_WINNING_COINS					= "KEY_TOTAL_WINNING_COINS";
 	public const string KEY_TOTAL_AI_GAMES						= "KEY_TOTAL_AI_GAMES";
 	public const string KEY_WINNING_STREAK						= "KEY_WINNING_STREAK";
 	public const string KEY_CUR_WINNING_STREAK					= "KEY_CUR_WINNING_STREAK";

@@ -127,5 +127,6 @@ public class MatchTests
         Assert.Equal(coins, PlayerPrefs.GetInt(kMasterPrefs.KEY_TOTAL_COINS, 0));
         Assert.Equal(trophies, PlayerPrefs.GetInt(kMasterPrefs.KEY_PLAYER_TROPHIES, 0));
         Assert.Equal(chests, Singleton<cChest>.Instance.PendingVictoryChestRoomIDs.Count);
+        Assert.Equal(0, PlayerPrefs.GetInt(kMasterPrefs.KEY_TOTAL_GAMES, 0));
     }
 }
