@@ -441,7 +441,6 @@ public class cPlayer : Singleton<cPlayer>
         Singleton<cMasterPrefs>.Instance.GamesLost = this.player.GamesLost;
 
         this.player.CurrentWinningStreaks = 0;
-        this.SetWinningStreak(this.player.CurrentWinningStreaks);
         Singleton<cMasterPrefs>.Instance.CurrentWinningStreak = this.player.CurrentWinningStreaks;
     }
 

@@ -8,7 +8,7 @@ public class MatchTests
     /// <summary>A later launch that picks the first room and waits until the match against the computer has begun.</summary>
     static void StartComputerMatch()
     {
-        GameRun.LaunchHome(kMasterPrefs.KEY_TOTAL_COINS, 700, kMasterPrefs.KEY_PLAYER_TROPHIES, 100);
+        GameRun.LaunchHome(kMasterPrefs.KEY_TOTAL_COINS, 700, kMasterPrefs.KEY_PLAYER_TROPHIES, 100, kMasterPrefs.KEY_WINNING_STREAK, 3);
         GameRun.Do("tap eRoomInfo.RoomSelected @rRoomInfo#0", "wait 14");
     }
 
@@ -128,5 +128,6 @@ public class MatchTests
         Assert.Equal(trophies, PlayerPrefs.GetInt(kMasterPrefs.KEY_PLAYER_TROPHIES, 0));
         Assert.Equal(chests, Singleton<cChest>.Instance.PendingVictoryChestRoomIDs.Count);
         Assert.Equal(0, PlayerPrefs.GetInt(kMasterPrefs.KEY_TOTAL_GAMES, 0));
+        Assert.Equal(3, PlayerPrefs.GetInt(kMasterPrefs.KEY_WINNING_STREAK, 0));
     }
 }
