@@ -217,8 +217,6 @@ public class cEconomyReader : Singleton<cEconomyReader>
         _defaultCoins = toInt(elements[0]);
         _defaultGems = toInt(elements[1]);
         _facebookLoginReward = toInt(elements[2]);
-        _defaultGems = 30;
-        _defaultCoins = 200;
     }
     private void LoadRooms(string[] elements)
     {
