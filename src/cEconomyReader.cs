@@ -186,7 +186,7 @@ public class cEconomyReader : Singleton<cEconomyReader>
         // which aborts the rest of the load.
         if (val.Length == 0 || val == "-")
             return 0;
-        return float.Parse(val);
+        return float.Parse(val, System.Globalization.CultureInfo.InvariantCulture);
     }
     private int toInt(string val)
     {
