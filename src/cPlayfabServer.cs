@@ -318,6 +318,9 @@ public class cPlayfabServer : Singleton<cPlayfabServer>
 		WWW www = new WWW (URL);
 		yield return www;
 
+		if (!string.IsNullOrEmpty (www.error))
+			yield break;
+
 		string data = www.text;
 
 		Debug.Log (data);
