@@ -339,7 +339,7 @@ public class cPlayfabServer : Singleton<cPlayfabServer>
 		if(!kPlayfabServer.kEconomyFilePath.Equals(string.Empty))
 		{
 			StreamWriter streamWriter = new StreamWriter (kPlayfabServer.kEconomyFilePath, false);		//false to overwrite files each time
-			streamWriter.Write (www.text);
+			streamWriter.Write (data);
 			streamWriter.Close ();
 			Debug.Log ("Download Success");
 		}
