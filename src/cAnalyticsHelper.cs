@@ -28,7 +28,7 @@ public class cAnalyticsHelper : Singleton<cAnalyticsHelper>
     public void SendCardUpgrade(int roomId, string rarity)
     {
         Dictionary<string, object> eventData = new Dictionary<string, object>();
-        eventData.Add(kAnalytics.kActivatedUser, roomId.ToString());
+        eventData.Add(kAnalytics.kRoom, roomId.ToString());
         eventData.Add(kAnalytics.kRarity, rarity);
         Singleton<cAnalytics>.Instance.LogCustomEvent(kAnalytics.kCardUpgrade, eventData);
     }

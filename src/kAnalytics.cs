@@ -70,11 +70,7 @@ public class kAnalytics : UnityEngine.MonoBehaviour
     /// </summary>
     public const string kLevel = "Level";
     public const string kActivatedUser = "ActivatedUser";
-    /// <summary>
-    /// kRoom holds the same text as kActivatedUser. Both write to one key, and adding both to one
-    /// dictionary would throw.
-    /// </summary>
-    public const string kRoom = "ActivatedUser";
+    public const string kRoom = "Room";
     public const string kRarity = "Rarity";
     public const string kTotalBattle = "Total Battle";
     public const string kMatchMaking = "Match Making";

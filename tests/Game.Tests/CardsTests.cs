@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -8,10 +9,15 @@ public class CardsTests
     public void UpgradingACardSpendsCopiesAndCoinsAndItsXPRaisesThePlayerLevel()
     {
         GameRun.LaunchHome(kMasterPrefs.KEY_TOTAL_COINS, 700, kMasterPrefs.KEY_CARDS_COUNT + 1, 3, kMasterPrefs.KEY_PLAYER_XP, 19);
-        GameRun.Do("tap cMainHud.SelectCardsButton", "wait 3",
-            "tap eCard.CardClicked @rCardItem#0", "tap eCard.UpgradeClicked @rCardItem#0", "wait 1",
-            "tap eCardInfo.UpgradeClicked @rCardInfo", "wait 1",
-            "tap cCardUpgrade.ScreenTapped", "wait 1", "tap cCardUpgrade.ScreenTapped", "wait 4");
+        GameRun.Do("tap cMainHud.SelectCardsButton", "wait 3", "tap eCard.CardClicked @rCardItem#0", "tap eCard.UpgradeClicked @rCardItem#0", "wait 1");
+        // The analytics record of the upgrade is what the game prints.
+        TextWriter console = System.Console.Out;
+        StringWriter printed = new StringWriter();
+        System.Console.SetOut(printed);
+        try { GameRun.Do("tap eCardInfo.UpgradeClicked @rCardInfo", "wait 1"); }
+        finally { System.Console.SetOut(console); }
+        Assert.Contains("[Analytics] Card Upgrade Room=1, Rarity=Common", printed.ToString());
+        GameRun.Do("tap cCardUpgrade.ScreenTapped", "wait 1", "tap cCardUpgrade.ScreenTapped", "wait 4");
 
         rCardItem card = Object.FindObjectsOfType<rCardItem>().First(item => item.dataModel.CardId == 1);
         Assert.Equal("LEVEL 2", card.levelText.text);
