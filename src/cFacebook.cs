@@ -66,6 +66,7 @@ public class cFacebook : Singleton<cFacebook>
     }
     private void OnInitComplete()
     {
+        playerFBDataReceived.RemoveListener(Singleton<cRoomSelection>.Instance.PlayerFBDataReceived);
         playerFBDataReceived.AddListener(Singleton<cRoomSelection>.Instance.PlayerFBDataReceived);
         // Signed-in players skip the login dialog and fetch profile data directly.
         if (IsUserLogin())
