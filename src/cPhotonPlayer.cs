@@ -354,6 +354,8 @@ public class cPhotonPlayer:MonoBehaviour
 		Debug.Log ("OnPhotonPlayerConnected :: " + player.name);
 		opponentPingDelay = 0;
 		OpponentStateChanged (kPhoton.OPPONENT_STATE.Connected);
+		if (isMatchStarted && playerConnectivityPingCoroutine == null)
+			playerConnectivityPingCoroutine = StartCoroutine (PlayerConnectivityPingCoroutine ());
 		if (network.playerRematchRequest && network.opponentRematchRequest)
 			CheckForRematchOpponent ();
 		else
@@ -364,8 +366,10 @@ public class cPhotonPlayer:MonoBehaviour
 	{
 		Debug.Log ("OnPhotonPlayerDisconnected :: " + player.name);
 		OpponentStateChanged (kPhoton.OPPONENT_STATE.Disconnected);
-		if (playerConnectivityPingCoroutine != null)
+		if (playerConnectivityPingCoroutine != null) {
 			StopCoroutine (playerConnectivityPingCoroutine);
+			playerConnectivityPingCoroutine = null;
+		}
 	}
 	
 	public void CheckForOpponent ()
