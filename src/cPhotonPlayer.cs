@@ -449,13 +449,16 @@ public class cPhotonPlayer:MonoBehaviour
 
 	public void ResetPlayerStateOnRematch ()
 	{
-		// Unlike ResetPlayerState, this leaves opponentState, the connectivity ping and the move
-		// resend coroutine untouched.
+		// Unlike ResetPlayerState, this leaves opponentState and the connectivity ping untouched.
 		isMatchStarted = false;	
 		playerMoveQueue = new Queue<mPlayerMove> ();
 		playerMove = new mPlayerMove ();
 		opponentMove = new mPlayerMove ();
 		opponentPingDelay = 0;
+		if (playerMoveCoroutine != null) {
+			StopCoroutine (playerMoveCoroutine);
+			playerMoveCoroutine = null;
+		}
 		if (waitForOpponentCoroutine != null) {
 			StopCoroutine (waitForOpponentCoroutine);
 			waitForOpponentCoroutine = null;
