@@ -1524,7 +1524,7 @@ public class cMasterPrefs : Singleton<cMasterPrefs>{
 
     public void AddFacebookInviteFriendId(string friendId){
         // Repeated IDs are ignored, and nothing is written in that case.
-        if (!_facebookInviteFriendIds.Contains(friendId)) {
+        if (!FacebookInviteFriendIds.Contains(friendId)) {
             _facebookInviteFriendIds.Add(friendId);
             SaveFacebookInviteFriendId();
         }
@@ -1536,7 +1536,7 @@ public class cMasterPrefs : Singleton<cMasterPrefs>{
     public void AddFacebookInviteFriendIdList(List<string> friendIds){
         bool isAdded = false;
         for(int i = 0; i < friendIds.Count; i++){
-            if (!_facebookInviteFriendIds.Contains(friendIds[i])){
+            if (!FacebookInviteFriendIds.Contains(friendIds[i])){
                 _facebookInviteFriendIds.Add(friendIds[i]);
                 isAdded = true;
             }
