@@ -401,10 +401,10 @@ public class cGameMetaData : Singleton<cGameMetaData>
 
 	private bool IsExtraCardAvailable(CardType type, float extraChance)
 	{
-		// Whole numbers 0–99, so a chance of 3 passes on 0–3, which is 4 in 100.
+		// Whole numbers 0–99, so a chance of 3 passes on 0–2, which is 3 in 100.
 		float randomPercentage = UnityEngine.Random.Range (0, 100);
 
-		return extraChance >= randomPercentage;
+		return extraChance > randomPercentage;
 	
 	}
 
