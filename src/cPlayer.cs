@@ -199,6 +199,13 @@ public class cPlayer : Singleton<cPlayer>
                 this.opponent.GamesDraw = UnityEngine.Random.Range(0, 5);
                 this.opponent.WinningStreaks = UnityEngine.Random.Range(0, 5);
             }
+            else
+            {
+                this.opponent.GamesWon = this.aiOpponentData.GamesWon;
+                this.opponent.GamesLost = this.aiOpponentData.GamesLost;
+                this.opponent.GamesDraw = this.aiOpponentData.GamesDraw;
+                this.opponent.WinningStreaks = this.aiOpponentData.WinningStreak;
+            }
         }
         else
         {
