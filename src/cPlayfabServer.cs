@@ -256,7 +256,8 @@ public class cPlayfabServer : Singleton<cPlayfabServer>
 	//Check For Catalog Update
 	private void CheckForCatalogDownload()
 	{
-		float currentVersion = float.Parse (liveCatalogVersion);
+		float currentVersion;
+		float.TryParse (liveCatalogVersion, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out currentVersion);
 		if (testMode.Equals (kPlayfabServer.kON) && CheckPlayerIsTestPlayer ()) {
 			//First check if test mode is on and is test player
 			DownloadCatalog (testCatalogURL);	
