@@ -186,7 +186,7 @@ public class cEconomyReader : Singleton<cEconomyReader>
         // which aborts the rest of the load.
         if (val.Length == 0 || val == "-")
             return 0;
-        return float.Parse(val);
+        return float.Parse(val, System.Globalization.CultureInfo.InvariantCulture);
     }
     private int toInt(string val)
     {
@@ -217,8 +217,6 @@ public class cEconomyReader : Singleton<cEconomyReader>
         _defaultCoins = toInt(elements[0]);
         _defaultGems = toInt(elements[1]);
         _facebookLoginReward = toInt(elements[2]);
-        _defaultGems = 30;
-        _defaultCoins = 200;
     }
     private void LoadRooms(string[] elements)
     {

@@ -581,13 +581,13 @@ public class cMasterPrefs : Singleton<cMasterPrefs>{
     public int TotalWinningCoins{
         get{
             if(_totalWinningCoins == -1){ 
-                _totalWinningCoins = _playerPrefs.GetInt("KEY_TOTAL_GAMES", 0);
+                _totalWinningCoins = _playerPrefs.GetInt("KEY_TOTAL_WINNING_COINS", 0);
             }
             return _totalWinningCoins;
         }
         set{
             _totalWinningCoins = value;
-            _playerPrefs.SetInt("KEY_TOTAL_GAMES", _totalWinningCoins);
+            _playerPrefs.SetInt("KEY_TOTAL_WINNING_COINS", _totalWinningCoins);
         }
     }
     
@@ -1524,7 +1524,7 @@ public class cMasterPrefs : Singleton<cMasterPrefs>{
 
     public void AddFacebookInviteFriendId(string friendId){
         // Repeated IDs are ignored, and nothing is written in that case.
-        if (!_facebookInviteFriendIds.Contains(friendId)) {
+        if (!FacebookInviteFriendIds.Contains(friendId)) {
             _facebookInviteFriendIds.Add(friendId);
             SaveFacebookInviteFriendId();
         }
@@ -1536,7 +1536,7 @@ public class cMasterPrefs : Singleton<cMasterPrefs>{
     public void AddFacebookInviteFriendIdList(List<string> friendIds){
         bool isAdded = false;
         for(int i = 0; i < friendIds.Count; i++){
-            if (!_facebookInviteFriendIds.Contains(friendIds[i])){
+            if (!FacebookInviteFriendIds.Contains(friendIds[i])){
                 _facebookInviteFriendIds.Add(friendIds[i]);
                 isAdded = true;
             }

@@ -354,6 +354,8 @@ public class cPhotonPlayer:MonoBehaviour
 		Debug.Log ("OnPhotonPlayerConnected :: " + player.name);
 		opponentPingDelay = 0;
 		OpponentStateChanged (kPhoton.OPPONENT_STATE.Connected);
+		if (isMatchStarted && playerConnectivityPingCoroutine == null)
+			playerConnectivityPingCoroutine = StartCoroutine (PlayerConnectivityPingCoroutine ());
 		if (network.playerRematchRequest && network.opponentRematchRequest)
 			CheckForRematchOpponent ();
 		else
@@ -364,8 +366,10 @@ public class cPhotonPlayer:MonoBehaviour
 	{
 		Debug.Log ("OnPhotonPlayerDisconnected :: " + player.name);
 		OpponentStateChanged (kPhoton.OPPONENT_STATE.Disconnected);
-		if (playerConnectivityPingCoroutine != null)
+		if (playerConnectivityPingCoroutine != null) {
 			StopCoroutine (playerConnectivityPingCoroutine);
+			playerConnectivityPingCoroutine = null;
+		}
 	}
 	
 	public void CheckForOpponent ()
@@ -445,13 +449,16 @@ public class cPhotonPlayer:MonoBehaviour
 
 	public void ResetPlayerStateOnRematch ()
 	{
-		// Unlike ResetPlayerState, this leaves opponentState, the connectivity ping and the move
-		// resend coroutine untouched.
+		// Unlike ResetPlayerState, this leaves opponentState and the connectivity ping untouched.
 		isMatchStarted = false;	
 		playerMoveQueue = new Queue<mPlayerMove> ();
 		playerMove = new mPlayerMove ();
 		opponentMove = new mPlayerMove ();
 		opponentPingDelay = 0;
+		if (playerMoveCoroutine != null) {
+			StopCoroutine (playerMoveCoroutine);
+			playerMoveCoroutine = null;
+		}
 		if (waitForOpponentCoroutine != null) {
 			StopCoroutine (waitForOpponentCoroutine);
 			waitForOpponentCoroutine = null;

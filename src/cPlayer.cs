@@ -199,6 +199,13 @@ public class cPlayer : Singleton<cPlayer>
                 this.opponent.GamesDraw = UnityEngine.Random.Range(0, 5);
                 this.opponent.WinningStreaks = UnityEngine.Random.Range(0, 5);
             }
+            else
+            {
+                this.opponent.GamesWon = this.aiOpponentData.GamesWon;
+                this.opponent.GamesLost = this.aiOpponentData.GamesLost;
+                this.opponent.GamesDraw = this.aiOpponentData.GamesDraw;
+                this.opponent.WinningStreaks = this.aiOpponentData.WinningStreak;
+            }
         }
         else
         {
@@ -441,7 +448,6 @@ public class cPlayer : Singleton<cPlayer>
         Singleton<cMasterPrefs>.Instance.GamesLost = this.player.GamesLost;
 
         this.player.CurrentWinningStreaks = 0;
-        this.SetWinningStreak(this.player.CurrentWinningStreaks);
         Singleton<cMasterPrefs>.Instance.CurrentWinningStreak = this.player.CurrentWinningStreaks;
     }
 

@@ -256,7 +256,8 @@ public class cPlayfabServer : Singleton<cPlayfabServer>
 	//Check For Catalog Update
 	private void CheckForCatalogDownload()
 	{
-		float currentVersion = float.Parse (liveCatalogVersion);
+		float currentVersion;
+		float.TryParse (liveCatalogVersion, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out currentVersion);
 		if (testMode.Equals (kPlayfabServer.kON) && CheckPlayerIsTestPlayer ()) {
 			//First check if test mode is on and is test player
 			DownloadCatalog (testCatalogURL);	
@@ -318,6 +319,9 @@ public class cPlayfabServer : Singleton<cPlayfabServer>
 		WWW www = new WWW (URL);
 		yield return www;
 
+		if (!string.IsNullOrEmpty (www.error))
+			yield break;
+
 		string data = www.text;
 
 		Debug.Log (data);
@@ -336,7 +340,7 @@ public class cPlayfabServer : Singleton<cPlayfabServer>
 		if(!kPlayfabServer.kEconomyFilePath.Equals(string.Empty))
 		{
 			StreamWriter streamWriter = new StreamWriter (kPlayfabServer.kEconomyFilePath, false);		//false to overwrite files each time
-			streamWriter.Write (www.text);
+			streamWriter.Write (data);
 			streamWriter.Close ();
 			Debug.Log ("Download Success");
 		}
