@@ -245,11 +245,12 @@ public class cCommonDialog : Singleton<cCommonDialog>
     /// </summary>
     public void OkButtonFunctionality()
     {
-        // The view is popped before the callback runs and destroyed after it.
+        // The view is popped and destroyed before the callback runs, so a dialog that the callback
+        // shows stays.
         cViewStack.Instance.PopView(commonDialog);
+        CloseCommonDialog();
         if (this.CallBack != null)
             this.CallBack.Invoke();//call the ok or retry button callback
-        CloseCommonDialog();
     }
 
     //========================================================================================================================
@@ -258,11 +259,8 @@ public class cCommonDialog : Singleton<cCommonDialog>
     /// </summary>
     public void YesButtonFunctionality()
     {
-        // The callback runs first, while the dialog is still on screen. Popping and destroying
-        // follow.
-        if (this.YesCallBack != null)
-            this.YesCallBack.Invoke();
-
+        // The dialog is popped and destroyed before the callback runs, so a confirmation that the
+        // callback opens stays.
         // Guarded so a second press, or a call after closing, does not pop again.
         if (isConfirmationDialogOpen)
         {
@@ -270,19 +268,22 @@ public class cCommonDialog : Singleton<cCommonDialog>
         }
         isConfirmationDialogOpen = false;
         CloseConfirmationDialog();
+
+        if (this.YesCallBack != null)
+            this.YesCallBack.Invoke();
     }
 
     public void NoButtonFunctionality()
     {
-        if (this.NoCallBack != null)
-            this.NoCallBack.Invoke();
-
         if (isConfirmationDialogOpen)
         {
             cViewStack.Instance.PopView(confirmationDialog);
         }
         isConfirmationDialogOpen = false;
         CloseConfirmationDialog();
+
+        if (this.NoCallBack != null)
+            this.NoCallBack.Invoke();
     }
 
     /// <summary>

@@ -109,6 +109,31 @@ public class SettingsTests
         Assert.True(Application.quitRequested);
     }
 
+    static string[] Dialogs()
+    {
+        return UnityEngine.Object.FindObjectsOfType<rCommonDialog>().Select(d => d.body.text).ToArray();
+    }
+
+    [Fact]
+    public void ADialogThatAButtonOpensStaysAndTheDialogWhoseButtonWasPressedGoes()
+    {
+        GameRun.LaunchHome();
+        cCommonDialog dialogs = Singleton<cCommonDialog>.Instance;
+        dialogs.Show("Retry", "failed", DialogButtonType.Retry, () => dialogs.Show("Retry", "failed again", DialogButtonType.Retry));
+        GameRun.Do("wait 1", "tap cCommonDialog.OkButtonFunctionality", "wait 1");
+        Assert.Equal(new[] { "failed again" }, Dialogs());
+        GameRun.Do("tap cCommonDialog.OkButtonFunctionality", "wait 1");
+        Assert.Empty(Dialogs());
+
+        dialogs.ShowConfirmationDialog("Sure?", "first", () => dialogs.ShowConfirmationDialog("Sure?", "second", null, () => dialogs.ShowConfirmationDialog("Sure?", "third")));
+        GameRun.Do("wait 1", "tap cCommonDialog.YesButtonFunctionality", "wait 1");
+        Assert.Equal(new[] { "second" }, Dialogs());
+        GameRun.Do("tap cCommonDialog.NoButtonFunctionality", "wait 1");
+        Assert.Equal(new[] { "third" }, Dialogs());
+        GameRun.Do("back", "wait 1");
+        Assert.Empty(Dialogs());
+    }
+
     [Fact]
     public void PauseSavesThePrefsAndSchedulesTheFreeChestReminderResumeCancelsItAndCatchesUp()
     {
