@@ -227,7 +227,7 @@ public class cChestInfoView
         {
             // The sequence is killed before the view is destroyed, since its tweens and restart
             // callback target the pin.
-            DOTween.Kill(clockAnimationSeq);
+            clockAnimationSeq.Kill();
         }
         Object.Destroy(chestInfoRefs.gameObject);
     }

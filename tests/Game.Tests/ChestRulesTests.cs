@@ -78,6 +78,10 @@ public class ChestRulesTests
         Assert.Equal("Lock", PlayerPrefs.GetString("KEY_CHEST_STATE4", ""));
         GameRun.Do("tap eChestInfo.CloseClicked", "wait 1");
         Assert.True(GameRun.Find<rRoomSelection>().chestTimeBgs[0].activeSelf);
+        // The closed dialog's clock stops turning.
+        Quaternion pin = info.pin.localRotation;
+        GameRun.Do("wait 3");
+        Assert.Equal(pin, info.pin.localRotation);
 
         GameRun.Do("tap eRoomSelection.OpenChestClicked 1", "wait 1");
         Assert.True(GameRun.Find<rChestInfo>().otherInProgressContainer.activeSelf);
