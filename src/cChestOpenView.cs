@@ -261,6 +261,12 @@ public class cChestOpenView
 				totalNewCount -= countBreakDown;
 				currentCardCount += countBreakDown;
 
+				// Clamped because the fractional steps can go past the final count.
+				if( currentCardCount > initCardCount + _totalNewCount )
+				{
+					currentCardCount = initCardCount + _totalNewCount;
+				}
+
 				_currentCardObjRef.levelBar.value = barIncreaseDelta * (int)currentCardCount;
 				_currentCardObjRef.barTxt.text = (int)currentCardCount + "/" + _currentCardObjRef.CardMaxCount;
 
@@ -281,7 +287,7 @@ public class cChestOpenView
 
 		if( forceStopAnim && totalNewCount > 0 && _currentCardObjRef != null )
 		{
-			_currentCardObjRef.CardCurrentCount = initCardCount + (int)totalNewCount;
+			_currentCardObjRef.CardCurrentCount = initCardCount + _totalNewCount;
 			_currentCardObjRef.levelBar.value = barIncreaseDelta * _currentCardObjRef.CardCurrentCount;
 			_currentCardObjRef.barTxt.text = _currentCardObjRef.CardCurrentCount + "/" + _currentCardObjRef.CardMaxCount;
 			CheckForUpgradableCard( _currentCardObjRef );

@@ -94,6 +94,13 @@ public class ChestRulesTests
         Assert.Equal(30 - Utils.GetGemsCountAgainstTime(left), PlayerPrefs.GetInt(kMasterPrefs.KEY_TOTAL_GEMS, 0));
         Assert.NotNull(GameRun.Find<rChestOpen>());
         Assert.Equal("Empty", PlayerPrefs.GetString("KEY_CHEST_STATE4", ""));
+
+        // Each tap comes while the shown card's bar is still filling; the bar still ends at the card's new count.
+        cChestOpen opening = Singleton<cChestOpen>.Instance;
+        while (opening.currentCount < opening.cardsCount) GameRun.Do("tap eChestOpen.NextCardClicked", "wait 0.7");
+        GameRun.Do("tap eChestOpen.NextCardClicked", "wait 2");
+        foreach (rChestOpenCard card in GameRun.Find<rChestOpen>().cardsSummaryParent.GetComponentsInChildren<rChestOpenCard>().Where(c => !c.isResourceCard))
+            Assert.Equal(Singleton<cCards>.Instance.GetCard(card.letterLblTxt.text, System.Enum.Parse<CardType>(card.cardNameTxt.text.Split(' ')[0])).NoOfCards + "/" + card.CardMaxCount, card.barTxt.text);
     }
 
     [Fact]
