@@ -573,6 +573,7 @@ public class cFiendsMarketView {
                 fiendsMarketRefs.fiendsList[currentSelectedFiend].gameObject.SetActive(false);
                 currentFiend = fiendsMarketRefs.fiendsList[lastOwnedFiend];
                 currentFiend.gameObject.SetActive(true);
+                currentSelectedFiend = lastOwnedFiend;
             }
             if (lastOwnedEyewear != -1)
             {
@@ -598,6 +599,10 @@ public class cFiendsMarketView {
             {
                 currentFiend.props.headwear.gameObject.SetActive(false);
             }
+            // The selection names the owned look again, so the next pick builds on it.
+            currentSelectedEyewear = lastOwnedEyewear;
+            currentSelectedNeckwear = lastOwnedNeckwear;
+            currentSelectedHeadwear = lastOwnedHeadwear;
         }
 	}
 
