@@ -368,7 +368,7 @@ public class cRoomSelectionView
 	public IEnumerator OpenAnnoucementsForcefully()
 	{
 		if(tutorialInstance.isTutorialMode)
-			yield return null;
+			yield break;
 		if( Singleton<cStarterPack>.Instance.ShouldOpenMarketForPack() )
 		{
 			roomSelectionInstance.SetBlockerActive( true );
