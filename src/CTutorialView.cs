@@ -105,6 +105,7 @@ public class cTutorialView{
 
         // Stops any running wiggle so two sequences don't rotate the hand at once.
         if (handSequence != null) handSequence.Kill();
+        if (handAnimationCoroutine != null) tutorialInstance.StopCoroutine(handAnimationCoroutine);
 
 		handSequence = DOTween.Sequence();
 		
@@ -122,6 +123,7 @@ public class cTutorialView{
 		tutorialRefs.hand.transform.localScale = Vector3.zero;
 
         if (handSequence != null) handSequence.Kill();
+        if (handAnimationCoroutine != null) tutorialInstance.StopCoroutine(handAnimationCoroutine);
 
 		handSequence = DOTween.Sequence();
         DOTween.Sequence().AppendInterval(startDelay).Append(tutorialRefs.hand.transform.DOScale(Vector3.one, 0.2F).SetEase(Ease.OutBack))
