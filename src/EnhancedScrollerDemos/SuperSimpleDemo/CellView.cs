@@ -223,7 +223,7 @@ namespace EnhancedScrollerDemos.SuperSimpleDemo
 						battleLogRowRef.opponentImg.transform.localScale = new Vector3(-1.5f, 1.5f, 1.5f);
 					} else {
 						battleLog.playerImg.texture = www.texture;
-						battleLog.opponentImg.SetNativeSize();
+						battleLog.playerImg.SetNativeSize();
 					}
 				}
 			} else{
