@@ -18,6 +18,7 @@ namespace EnhancedScrollerDemos.SuperSimpleDemo
 		private rRoomInfo		 roomSelection;
 		private rWordStatsRow	 wordStatrowRef;
 		private rBattleLogRow	 battleLogRowRef;
+		private string			 playerPictureUrl, opponentPictureUrl;
 
         #region Cell View Methods
 
@@ -156,6 +157,7 @@ namespace EnhancedScrollerDemos.SuperSimpleDemo
 				// The default picture is restored before any download starts. A recycled cell
 				// would otherwise show the previous row's picture until the new one arrives.
 				battleLogRowRef.playerImg.texture = battleLogRowRef.byDefaultPlayerTexture ;
+				playerPictureUrl = data.battleLogData.PlayerPictureUrl ;
 						
 				if (!string.IsNullOrEmpty(data.battleLogData.PlayerPictureUrl))
 				{
@@ -172,6 +174,7 @@ namespace EnhancedScrollerDemos.SuperSimpleDemo
 				battleLogRowRef.opponentWordsLbl.text = "words" ;
 
 				battleLogRowRef.opponentImg.texture = battleLogRowRef.byDefaultOpponentTexture ;
+				opponentPictureUrl = data.battleLogData.OpponentPictureUrl ;
 				
 				if (!string.IsNullOrEmpty(data.battleLogData.OpponentPictureUrl))
 				{
@@ -215,8 +218,8 @@ namespace EnhancedScrollerDemos.SuperSimpleDemo
 			if (string.IsNullOrEmpty(www.error)) {
 				Debug.Log ("Image downloaded");
 				// The texture is applied only if the row object still exists when the download
-				// ends.
-				if (battleLog != null) {
+				// ends and still shows the row that asked for it.
+				if (battleLog != null && url == (isEnemy ? opponentPictureUrl : playerPictureUrl)) {
 					if (isEnemy) {
 						battleLog.opponentImg.texture = www.texture;
 						battleLog.opponentImg.SetNativeSize();
