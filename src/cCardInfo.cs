@@ -90,9 +90,8 @@ public class cCardInfoView
     {
         cardInfo = Singleton<cViewStack>.Instance.CreateView("CardInfo", null, ViewScreenType.Dialog, Layer.Medium, false);
         cardInfoRef = cardInfo.GetComponent<rCardInfo>();
-        // The view is set to full scale before the tween, which then animates from that scale to
-        // 1.
-        cardInfoRef.transform.localScale = Vector3.one;
+        // The view starts at zero scale so the tween below grows it to 1.
+        cardInfoRef.transform.localScale = Vector3.zero;
         // Zeroing both offsets stretches the view to fill its parent's anchors.
         cardInfo.GetComponent<RectTransform>().offsetMin = Vector2.zero;
         cardInfo.GetComponent<RectTransform>().offsetMax = Vector2.zero;

@@ -576,7 +576,7 @@ public class cCardsView
 		}
 			
 		cardItem.upgradeShine.transform.localPosition = new Vector3 (-351.0f, cardItem.upgradeShine.transform.localPosition.y, cardItem.upgradeShine.transform.localPosition.z);
-		cardItem.arrow.transform.localPosition = new Vector3 (cardItem.arrow.transform.localPosition.x, 3.0f, 0.0f);
+		cardItem.arrow.transform.localPosition = new Vector3 (cardItem.arrow.transform.localPosition.x, -3.0f, 0.0f);
 	}
 
 	private IEnumerator PlayCardsCharacterAnimation() {

@@ -181,8 +181,10 @@ public class cMainHudView
             mainHudRefs.fiendsBtnBg.gameObject.SetActive(false);
         })
         .Append(mainHudRefs.shopBtnBg.gameObject.transform.DOLocalMoveY(footerCardsPositionY, (moveAnimationDuration * footerCardsAnimPercentage)).SetEase(Ease.InBack))
+        .Join(mainHudRefs.fbBtnBg.gameObject.transform.DOLocalMoveY(footerCardsPositionY, (moveAnimationDuration * footerCardsAnimPercentage)).SetEase(Ease.InBack))
         .AppendCallback (()=> { 
             mainHudRefs.shopBtnBg.gameObject.SetActive(false);
+            mainHudRefs.fbBtnBg.gameObject.SetActive(false);
         })
         .Append(mainHudRefs.homeBtnBg.gameObject.transform.DOLocalMoveY(footerCardsPositionY, (moveAnimationDuration * footerCardsAnimPercentage)).SetEase(Ease.InBack))
         .Join(mainHudRefs.glowFooterBtns.DOLocalMoveY(70.0f, (moveAnimationDuration * footerCardsAnimPercentage)).SetEase(Ease.InBack))
