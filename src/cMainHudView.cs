@@ -415,16 +415,17 @@ public class cMainHudView
         }
 
         // Append goes after everything inserted so far, so the pop-up is destroyed only after
-        // every icon has landed.
+        // every icon has landed. The pop-up is kept here, since a later reward replaces the field.
+        GameObject shownReward = reward;
         sequence.Append(reward.transform.DOScale(Vector3.zero, 0.2f))
-        .AppendCallback(RewardAnimationCompleted);
+        .AppendCallback(() => RewardAnimationCompleted(shownReward));
         
         sequence.Play();
     }
 
-    private void RewardAnimationCompleted()
+    private void RewardAnimationCompleted(GameObject shownReward)
     {
-        GameObject.Destroy(reward);
+        GameObject.Destroy(shownReward);
     }
 
     public void AddCoinsAnimation(int coins, float time, float startDelay = 0.0f)

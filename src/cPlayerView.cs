@@ -4,7 +4,7 @@ using DG.Tweening;
 
 /// <summary>
 /// Builds and animates the profile dialog for the local player or the current opponent, refilling
-/// it when social profile data arrives while it is open.
+/// the local player's one when social profile data arrives while it is open.
 /// </summary>
 public class cPlayerView  {
 	rPlayer playerRefs;
@@ -18,9 +18,10 @@ public class cPlayerView  {
     public void Open(bool isPlayerProfile)
     {
         isOpen = true;
-        // Subscribed on every open; Close removes it, so a dialog left unclosed keeps refilling on
-        // later data arrivals.
-        Singleton<cFacebook>.Instance.playerFBDataReceived.AddListener(PlayerFBDataRecieved);
+        // Subscribed on every open of the local player's profile; Close removes it, so a dialog left
+        // unclosed keeps refilling on later data arrivals.
+        if(isPlayerProfile)
+            Singleton<cFacebook>.Instance.playerFBDataReceived.AddListener(PlayerFBDataRecieved);
         playerProfile = Singleton<cViewStack>.Instance.CreateView("PlayerProfile", Singleton<cPlayer>.Instance.Close, ViewScreenType.Dialog, Layer.Top, false);
         playerRefs = playerProfile.GetComponent<rPlayer>();
         // Starts at zero scale so the first rendered frame shows nothing before the OutBack pop-up
@@ -114,7 +115,7 @@ public class cPlayerView  {
     }
 
     /// <summary>
-    /// Always reloads the local player's data, even when the dialog was opened for the opponent.
+    /// Reloads the local player's data; only the local player's profile listens for it.
     /// </summary>
     public void PlayerFBDataRecieved()
     {
