@@ -136,6 +136,7 @@ public class cFacebookInviteView
             {
                 Debug.LogError("Unable to download player Picture");
             }
+            www.Dispose();
             // A failed download still advances, so one bad url does not stall the remaining rows.
             index++;
             DownloadProfilePictures(index);
@@ -258,7 +259,7 @@ public class cFacebookInviteView
     /// </summary>
     private List<string> GetRandomIds(List<string> ids)
     {
-        int startNo = UnityEngine.Random.Range(0, ids.Count - 51);
+        int startNo = UnityEngine.Random.Range(0, ids.Count - 49);
         int endNo = startNo + 50;
         List<string> randomIds = new List<string>();
         for (int i = startNo; i < endNo; i++)

@@ -49,5 +49,7 @@ namespace UnityEngine
         public string error { get { return isDone ? fetch.Result.error : null; } }
         public string text { get { return isDone ? Encoding.UTF8.GetString(fetch.Result.bytes) : ""; } }
         public Texture2D texture { get { return new Texture2D(1, 1) { name = url }; } }
+
+        public void Dispose() { }
     }
 }

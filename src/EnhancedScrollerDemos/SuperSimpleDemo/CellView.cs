@@ -232,6 +232,7 @@ namespace EnhancedScrollerDemos.SuperSimpleDemo
 			} else{
 				Debug.LogError("Unable to download player Picture");
 			}
+			www.Dispose();
 		} 
 
 		/// <summary>
