@@ -181,8 +181,10 @@ public class cMainHudView
             mainHudRefs.fiendsBtnBg.gameObject.SetActive(false);
         })
         .Append(mainHudRefs.shopBtnBg.gameObject.transform.DOLocalMoveY(footerCardsPositionY, (moveAnimationDuration * footerCardsAnimPercentage)).SetEase(Ease.InBack))
+        .Join(mainHudRefs.fbBtnBg.gameObject.transform.DOLocalMoveY(footerCardsPositionY, (moveAnimationDuration * footerCardsAnimPercentage)).SetEase(Ease.InBack))
         .AppendCallback (()=> { 
             mainHudRefs.shopBtnBg.gameObject.SetActive(false);
+            mainHudRefs.fbBtnBg.gameObject.SetActive(false);
         })
         .Append(mainHudRefs.homeBtnBg.gameObject.transform.DOLocalMoveY(footerCardsPositionY, (moveAnimationDuration * footerCardsAnimPercentage)).SetEase(Ease.InBack))
         .Join(mainHudRefs.glowFooterBtns.DOLocalMoveY(70.0f, (moveAnimationDuration * footerCardsAnimPercentage)).SetEase(Ease.InBack))
@@ -413,16 +415,17 @@ public class cMainHudView
         }
 
         // Append goes after everything inserted so far, so the pop-up is destroyed only after
-        // every icon has landed.
+        // every icon has landed. The pop-up is kept here, since a later reward replaces the field.
+        GameObject shownReward = reward;
         sequence.Append(reward.transform.DOScale(Vector3.zero, 0.2f))
-        .AppendCallback(RewardAnimationCompleted);
+        .AppendCallback(() => RewardAnimationCompleted(shownReward));
         
         sequence.Play();
     }
 
-    private void RewardAnimationCompleted()
+    private void RewardAnimationCompleted(GameObject shownReward)
     {
-        GameObject.Destroy(reward);
+        GameObject.Destroy(shownReward);
     }
 
     public void AddCoinsAnimation(int coins, float time, float startDelay = 0.0f)

@@ -78,6 +78,10 @@ public class ChestRulesTests
         Assert.Equal("Lock", PlayerPrefs.GetString("KEY_CHEST_STATE4", ""));
         GameRun.Do("tap eChestInfo.CloseClicked", "wait 1");
         Assert.True(GameRun.Find<rRoomSelection>().chestTimeBgs[0].activeSelf);
+        // The closed dialog's clock stops turning.
+        Quaternion pin = info.pin.localRotation;
+        GameRun.Do("wait 3");
+        Assert.Equal(pin, info.pin.localRotation);
 
         GameRun.Do("tap eRoomSelection.OpenChestClicked 1", "wait 1");
         Assert.True(GameRun.Find<rChestInfo>().otherInProgressContainer.activeSelf);
@@ -90,6 +94,13 @@ public class ChestRulesTests
         Assert.Equal(30 - Utils.GetGemsCountAgainstTime(left), PlayerPrefs.GetInt(kMasterPrefs.KEY_TOTAL_GEMS, 0));
         Assert.NotNull(GameRun.Find<rChestOpen>());
         Assert.Equal("Empty", PlayerPrefs.GetString("KEY_CHEST_STATE4", ""));
+
+        // Each tap comes while the shown card's bar is still filling; the bar still ends at the card's new count.
+        cChestOpen opening = Singleton<cChestOpen>.Instance;
+        while (opening.currentCount < opening.cardsCount) GameRun.Do("tap eChestOpen.NextCardClicked", "wait 0.7");
+        GameRun.Do("tap eChestOpen.NextCardClicked", "wait 2");
+        foreach (rChestOpenCard card in GameRun.Find<rChestOpen>().cardsSummaryParent.GetComponentsInChildren<rChestOpenCard>().Where(c => !c.isResourceCard))
+            Assert.Equal(Singleton<cCards>.Instance.GetCard(card.letterLblTxt.text, System.Enum.Parse<CardType>(card.cardNameTxt.text.Split(' ')[0])).NoOfCards + "/" + card.CardMaxCount, card.barTxt.text);
     }
 
     [Fact]
