@@ -90,7 +90,9 @@ public class ChestRulesTests
         GameRun.Do("tap cCommonDialog.YesButtonFunctionality", "wait 2");
         Assert.Equal(GameState.Market, Singleton<cGame>.Instance.gameState);
 
-        GameRun.Do("tap cMainHud.SelectHomeButton", "wait 3", "tap eRoomSelection.OpenChestClicked 0", "wait 1", "tap eChestInfo.OpenNowClicked", "wait 2");
+        GameRun.Do("tap cMainHud.SelectHomeButton", "wait 3", "tap eRoomSelection.OpenChestClicked 0", "wait 1");
+        left = Singleton<cChest>.Instance.GetRemainingUnlockTime(Singleton<cChest>.Instance.GetVictoryChestAtIndex(0));
+        GameRun.Do("tap eChestInfo.OpenNowClicked", "wait 2");
         Assert.Equal(30 - Utils.GetGemsCountAgainstTime(left), PlayerPrefs.GetInt(kMasterPrefs.KEY_TOTAL_GEMS, 0));
         Assert.NotNull(GameRun.Find<rChestOpen>());
         Assert.Equal("Empty", PlayerPrefs.GetString("KEY_CHEST_STATE4", ""));
