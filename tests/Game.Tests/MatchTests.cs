@@ -40,7 +40,7 @@ public class MatchTests
         Assert.Equal(board.boardWordsDictionary[word].ToString(), hud.playerPoints.text);
         Assert.Single(board.createdWordsList);
 
-        int[] row = Enumerable.Range(0, 4).Select(r => new[] { r * 4, r * 4 + 1, r * 4 + 2 })
+        int[] row = Enumerable.Range(0, 16).Where(c => c % 4 < 2).Select(c => new[] { c, c + 1, c + 2 })
             .First(c => !board.boardWordsDictionary.ContainsKey(Spell(board, c)) && !board.boardWordsDictionary.ContainsKey(Spell(board, c.Reverse())));
         int wrong = Singleton<cPlayer>.Instance.player.WrongWordsCount;
         GameRun.Do(Drag(row), "wait 1");
