@@ -57,7 +57,7 @@ public class cCardUpgradeView
     {
         // Killed before the view is destroyed so the looping fade does not keep targeting a
         // destroyed image.
-        if (fadeSeq != null) { DOTween.Kill(fadeSeq, false); }
+        if (fadeSeq != null) { fadeSeq.Kill(); }
         fadeSeq = null;
         GameObject.Destroy(cardUpgradeRefs.gameObject);
     }
