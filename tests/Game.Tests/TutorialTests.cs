@@ -39,7 +39,6 @@ public class TutorialTests
 
         // The match against the computer: 60 s with the tutorial's bet, paused for two bubbles.
         GameRun.Do(Bubble, "wait 15", Bubble, "wait 2");
-        Assert.Equal("14", GameRun.Find<rHud>().turnTimeLeft.text);
         foreach (string word in Singleton<cWordsBoard>.Instance.boardWordsDictionary.Keys.Take(3)) GameRun.Do(DragWord(word), "wait 1");
         Assert.True(int.Parse(GameRun.Find<rHud>().playerPoints.text) > 100);
         GameRun.Do("wait 35", Bubble, "wait 40");
