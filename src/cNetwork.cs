@@ -346,7 +346,7 @@ public class cNetwork : Singleton<cNetwork>
           networkRef.photonRef.Reconnect();
       }
 
-      yield return new WaitForSeconds(1f);
+      yield return new WaitForSeconds(kPhoton.RETRY_TIME);
     }
   }
 
@@ -391,7 +391,7 @@ public class cNetwork : Singleton<cNetwork>
     // Disconnects only on the fourth call since the last reset; later calls do nothing until the
     // counter is reset.
     ++disconnectTime;
-    if (disconnectTime != 4)
+    if (disconnectTime != kPhoton.PHOTON_DISCONNECT_TIME)
     {
         return;
     }
