@@ -62,7 +62,7 @@ public class cPhoton : PunBehaviour
 		// must be computed the same way as in CreateRoom.
 		Hashtable expectedCustomRoomProperties = new Hashtable () { { "Level", photonRoom.RoomId }, { "Tropies", tropies } };
 
-		PhotonNetwork.JoinRandomRoom (expectedCustomRoomProperties, 2);
+		PhotonNetwork.JoinRandomRoom (expectedCustomRoomProperties, kPhoton.MAX_PLAYERS);
 	}
 	
 	void OnPhotonRandomJoinFailed ()
@@ -96,9 +96,9 @@ public class cPhoton : PunBehaviour
 		roomOptions.IsOpen = true;
 		// A player who drops stays in the room as inactive for 30 seconds and can rejoin. An empty
 		// room is kept for the same 30 seconds.
-		roomOptions.PlayerTtl = 30000;
-		roomOptions.MaxPlayers = 2;
-		roomOptions.EmptyRoomTtl = 30000;
+		roomOptions.PlayerTtl = kPhoton.PLAYER_TTL;
+		roomOptions.MaxPlayers = kPhoton.MAX_PLAYERS;
+		roomOptions.EmptyRoomTtl = kPhoton.EMPTY_ROOM_TTL;
 		// With a null name the server picks one, and OnJoinedRoom stores it so ReJoinRoom can use
 		// it.
 		PhotonNetwork.CreateRoom (null, roomOptions, null);
@@ -118,9 +118,9 @@ public class cPhoton : PunBehaviour
 
 		roomOptions.CustomRoomProperties = new Hashtable () { { "Level", this.photonRoom.RoomId },{ "Tropies", tropies } };
 		roomOptions.IsOpen = true;
-		roomOptions.PlayerTtl = 30000;
-		roomOptions.MaxPlayers = 2;
-		roomOptions.EmptyRoomTtl = 30000;
+		roomOptions.PlayerTtl = kPhoton.PLAYER_TTL;
+		roomOptions.MaxPlayers = kPhoton.MAX_PLAYERS;
+		roomOptions.EmptyRoomTtl = kPhoton.EMPTY_ROOM_TTL;
 		roomOptions.PublishUserId = true;
 		// Hidden from random matchmaking, so only a player who is given roomName can join.
 		roomOptions.IsVisible = false;
