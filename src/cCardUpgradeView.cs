@@ -158,11 +158,11 @@ public class cCardUpgradeView
         if (isLeftTile)
         {
             Vector3 currentRotation = cardUpgradeRefs.characterTxt.gameObject.transform.localRotation.eulerAngles;
-            Vector3 currentScale = cardUpgradeRefs.characterTxt.gameObject.transform.localPosition;
+            Vector3 currentPosition = cardUpgradeRefs.characterTxt.gameObject.transform.localPosition;
             Quaternion newRotation = new Quaternion();
             newRotation.eulerAngles = new Vector3(currentRotation.x, currentRotation.y, currentRotation.z * -1);
             cardUpgradeRefs.characterTxt.gameObject.transform.localRotation = newRotation;
-            cardUpgradeRefs.characterTxt.gameObject.transform.localPosition = new Vector3(currentScale.x * -1, currentScale.y, currentScale.z);
+            cardUpgradeRefs.characterTxt.gameObject.transform.localPosition = new Vector3(currentPosition.x * -1, currentPosition.y, currentPosition.z);
         }
 
         ChangeParticleColor(ref cardUpgradeRefs.flyingParticle, particleColor);
