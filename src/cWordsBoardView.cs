@@ -1341,21 +1341,21 @@ public class cWordsBoardView{
 	/// 3 - row). So old index 3 moves to index 0, and old index 0 moves to index 12.
 	/// </summary>
 	public void RotateBoard(){
-		List<GameObject> tempRows = new List<GameObject>();
+		List<GameObject> newRow1 = new List<GameObject>();
 		// All four SwapList calls read the old Row lists before any of them is reassigned.
 		// Assigning a row before the last read would mix old and new columns.
-		tempRows = SwapList(3);
-		List<GameObject> tempCols = new List<GameObject>();
-		tempCols = SwapList(2);
-		List<GameObject> tempInds = new List<GameObject>();
-		tempInds = SwapList(1);
-		List<GameObject> tempAttrs = new List<GameObject>();
-		tempAttrs = SwapList(0);
+		newRow1 = SwapList(3);
+		List<GameObject> newRow2 = new List<GameObject>();
+		newRow2 = SwapList(2);
+		List<GameObject> newRow3 = new List<GameObject>();
+		newRow3 = SwapList(1);
+		List<GameObject> newRow4 = new List<GameObject>();
+		newRow4 = SwapList(0);
 
-		Row1 = tempRows;
-		Row2 = tempCols;
-		Row3 = tempInds;
-		Row4 = tempAttrs;
+		Row1 = newRow1;
+		Row2 = newRow2;
+		Row3 = newRow3;
+		Row4 = newRow4;
 
 		// Positions come from the pos lists captured at start, so the slots stay fixed and only
 		// their contents move. This also refreshes tilePosition, which the arrow direction tests
