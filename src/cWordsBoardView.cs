@@ -1585,7 +1585,7 @@ public class cWordsBoardView{
         simPtSeq.Join(pointsLbl.transform.DOScale(new Vector3(2f, 2f, 1f), 0.4f).SetEase(Ease.Linear));
         simPtSeq.Append(pointsText.DOFade(0f, 0.2f));
         simPtSeq.AppendInterval(0.4f);
-        simPtSeq.AppendCallback(() => { UnityEngine.Object.Destroy((UnityEngine.Object)pointsLbl); });
+        simPtSeq.AppendCallback(() => { UnityEngine.Object.Destroy(pointsLbl); });
         simPtSeq.Play();
     }
 
@@ -1605,7 +1605,7 @@ public class cWordsBoardView{
         simPtSeq.Join(pointsLbl.transform.DOScale(new Vector3(2f, 2f, 1f), 0.8f).SetEase(Ease.Linear));
         simPtSeq.Append(pointsText.DOFade(0f, 0.2f));
         simPtSeq.AppendInterval(0.4f);
-        simPtSeq.AppendCallback(() => { UnityEngine.Object.Destroy((UnityEngine.Object)pointsLbl); });
+        simPtSeq.AppendCallback(() => { UnityEngine.Object.Destroy(pointsLbl); });
         simPtSeq.Play();
     }
     #endregion
