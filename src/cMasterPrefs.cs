@@ -1357,8 +1357,8 @@ public class cMasterPrefs : Singleton<cMasterPrefs>{
                 for (int i = 0; i < count; i++)
                 {
                     // A missing entry reads as room 1, not 0.
-                    int iD = _playerPrefs.GetInt("KEY_PENDING_VICTORY_CHEST_ROOM_ID_" + i, 1);
-                    _pendingVictoryChestRoomIDs.Add(iD);
+                    int roomId = _playerPrefs.GetInt("KEY_PENDING_VICTORY_CHEST_ROOM_ID_" + i, 1);
+                    _pendingVictoryChestRoomIDs.Add(roomId);
                 }
             }
             return _pendingVictoryChestRoomIDs;
@@ -1388,8 +1388,8 @@ public class cMasterPrefs : Singleton<cMasterPrefs>{
                     // Enum.Parse throws if the stored text is not a current ChestsType name.
                     // Renaming or removing a member therefore breaks loading for players who
                     // already have saved values.
-                    ChestsType iD = (ChestsType)Enum.Parse(typeof(ChestsType), _playerPrefs.GetString("KEY_PENDING_VICTORY_CHEST_TYPE_" + i, ChestsType.Silver.ToString()));
-                    _pendingVictoryChestType.Add(iD);
+                    ChestsType chestType = (ChestsType)Enum.Parse(typeof(ChestsType), _playerPrefs.GetString("KEY_PENDING_VICTORY_CHEST_TYPE_" + i, ChestsType.Silver.ToString()));
+                    _pendingVictoryChestType.Add(chestType);
                 }
             }
             return _pendingVictoryChestType;
