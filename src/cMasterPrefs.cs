@@ -1257,10 +1257,10 @@ public class cMasterPrefs : Singleton<cMasterPrefs>{
         // Crown and four empty Victory slots. Because the reading loop below runs chestCount
         // times, which is zero here, the new layout is what stays in the list.
         if (chestCount < 1) {
-            _chestList.Add(new mChest(mChest.ChestState.Lock, mChest.ChestType.Free, 0, 14400)); //0
-            _chestList.Add(new mChest(mChest.ChestState.Lock, mChest.ChestType.Free, 0, 14400));//1
-            _chestList.Add(new mChest(mChest.ChestState.Lock, mChest.ChestType.Crown, 0, 86400));//2
-            _chestList.Add(new mChest(mChest.ChestState.Lock, mChest.ChestType.Crown, 0, 86400));//3
+            _chestList.Add(new mChest(mChest.ChestState.Lock, mChest.ChestType.Free, 0, kChest.FREE_CHEST_UNLOCK_TIME_REQUIRED)); //0
+            _chestList.Add(new mChest(mChest.ChestState.Lock, mChest.ChestType.Free, 0, kChest.FREE_CHEST_UNLOCK_TIME_REQUIRED));//1
+            _chestList.Add(new mChest(mChest.ChestState.Lock, mChest.ChestType.Crown, 0, kChest.CROWN_CHEST_UNLOCK_TIME_REQUIRED));//2
+            _chestList.Add(new mChest(mChest.ChestState.Lock, mChest.ChestType.Crown, 0, kChest.CROWN_CHEST_UNLOCK_TIME_REQUIRED));//3
             _chestList.Add(new mChest(mChest.ChestState.Empty, mChest.ChestType.Victory, 1345342121, 50));//4
             _chestList.Add(new mChest(mChest.ChestState.Empty, mChest.ChestType.Victory, 1345342121, 50));//5
             _chestList.Add(new mChest(mChest.ChestState.Empty, mChest.ChestType.Victory, 1345342121, 50));//6
