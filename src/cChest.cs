@@ -191,7 +191,7 @@ public class cChest : Singleton<cChest>
 					chestList[index].State = mChest.ChestState.Lock;
 					// 14400 s is 4 h plus the queue wait. Example: another Free chest has 1000 s
 					// left, so this one unlocks at now + 15400.
-					chestList[index].UnlockEndTime = (currentTime + 14400 + waitingTime);
+					chestList[index].UnlockEndTime = (currentTime + kChest.FREE_CHEST_UNLOCK_TIME_REQUIRED + waitingTime);
 					chestList[index].RoomId = Singleton<cMarket>.Instance.GetMaxUnlockedRoomID();
 
 					Singleton<cMasterPrefs>.Instance.UpdateChest(chestList[index], index);
@@ -217,7 +217,7 @@ public class cChest : Singleton<cChest>
 					chestList[index].State = mChest.ChestState.Lock;
 					chestList[index].WordsCount = 0;
 					// 86400 s is 24 h plus the queue wait; the word count restarts at 0.
-					chestList[index].UnlockEndTime = (currentTime + 86400 + waitingTime);
+					chestList[index].UnlockEndTime = (currentTime + kChest.CROWN_CHEST_UNLOCK_TIME_REQUIRED + waitingTime);
 					chestList[index].RoomId = Singleton<cMarket>.Instance.GetMaxUnlockedRoomID();
 					
 					Singleton<cMasterPrefs>.Instance.UpdateChest(chestList[index], index);
@@ -237,14 +237,14 @@ public class cChest : Singleton<cChest>
 	/// </summary>
 	public bool isCrownChestClaimable(int totalWords){
 
-		if (totalWords >= 75){
+		if (totalWords >= kChest.TOTAL_WORDS_COUNT_CROWN_CHEST){
 			return true;
 		}
 		return false;
 	}
 
 	public int GetMaxCrownChestWordsCount(){
-		return 75;
+		return kChest.TOTAL_WORDS_COUNT_CROWN_CHEST;
 	}
 	public void AddWordsToCrownChest(){
 	
@@ -256,8 +256,8 @@ public class cChest : Singleton<cChest>
 			if (currentOpenCrownChest != null){
 				currentOpenCrownChest.WordsCount += pendingWordsCount;
 				// Overflow past 75 is dropped. Example: 70 words plus 12 pending gives 75, not 82.
-				if (currentOpenCrownChest.WordsCount > 75){
-					currentOpenCrownChest.WordsCount = 75;
+				if (currentOpenCrownChest.WordsCount > kChest.TOTAL_WORDS_COUNT_CROWN_CHEST){
+					currentOpenCrownChest.WordsCount = kChest.TOTAL_WORDS_COUNT_CROWN_CHEST;
 				}
 				PendingCrownChestWords = 0;
 				
@@ -274,7 +274,7 @@ public class cChest : Singleton<cChest>
 		if (crownChest != null){
 			// Words still needed. Example: 60 collected gives 15. Returns 0 when no Crown chest is
 			// open.
-			return (75 - crownChest.WordsCount);
+			return (kChest.TOTAL_WORDS_COUNT_CROWN_CHEST - crownChest.WordsCount);
 		}
 		return 0;
 	}
