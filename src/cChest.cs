@@ -582,7 +582,7 @@ public class cChest : Singleton<cChest>
 	public Sprite GetBoxSpriteOfChest(ChestsType chestType){
 		Sprite[] chestSprite = ApplyChestLevelSprites(null, chestType);
 		if (chestSprite != null){
-			return chestSprite[0];
+			return chestSprite[kChest.BOX_INDEX];
 		} 
 		return null;
 	}
@@ -638,19 +638,19 @@ public class cChest : Singleton<cChest>
 		// null chestRef it is only returned; GetBoxSpriteOfChest relies on that.
 		if (chestSpriteArray != null && chestRef != null){
 			if (chestRef.boxImg != null){
-				chestRef.boxImg.sprite = chestSpriteArray[0];
+				chestRef.boxImg.sprite = chestSpriteArray[kChest.BOX_INDEX];
 				chestRef.boxImg.SetNativeSize();
 			}
 			if (chestRef.lidImg != null){
-				chestRef.lidImg.sprite = chestSpriteArray[1];
+				chestRef.lidImg.sprite = chestSpriteArray[kChest.LID_INDEX];
 				chestRef.lidImg.SetNativeSize();
 			}
 			if (chestRef.topImg != null){
-				chestRef.topImg.sprite = chestSpriteArray[2];
+				chestRef.topImg.sprite = chestSpriteArray[kChest.TOP_INDEX];
 				chestRef.topImg.SetNativeSize();
 			}
 			if (chestRef.bottomImg != null){
-				chestRef.bottomImg.sprite = chestSpriteArray[3];
+				chestRef.bottomImg.sprite = chestSpriteArray[kChest.BOTTOM_INDEX];
 				chestRef.bottomImg.SetNativeSize();
 			}
 		}
