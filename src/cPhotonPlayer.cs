@@ -246,7 +246,7 @@ public class cPhotonPlayer:MonoBehaviour
 			//Check Opponent State
 			if (opponentState != kPhoton.OPPONENT_STATE.Disconnected) {
 				opponentPingDelay = opponentPingDelay + 0.5f;
-				if (opponentPingDelay >= 2f && opponentState == kPhoton.OPPONENT_STATE.Connected) {
+				if (opponentPingDelay >= kPhoton.OPPONENT_OFFLINE_TIME && opponentState == kPhoton.OPPONENT_STATE.Connected) {
 					PingGoogleToCheckInternet ();
 				}
 			}
@@ -397,7 +397,7 @@ public class cPhotonPlayer:MonoBehaviour
 	public IEnumerator WaitForOpponent ()
 	{
 		int waitTime = 0;
-		int maxOpponentWaitTime = 4;
+		int maxOpponentWaitTime = kPhoton.OPPONENT_WAIT_TIME;
 		
 		while (true) {
 			// Only seconds spent online, in the room and alone are counted. The fallback fires on
