@@ -669,14 +669,14 @@ public class cRoomSelectionView
 				roomInfo.unlocked.SetActive( true );
 				roomInfo.trophiesWinText.text = "+"+ room.TrophiesWon; 
 				roomInfo.trophiesloseText.text = "-"+ room.TrophiesLost; 
-				((Selectable)roomInfo.gameObject.GetComponent<Button>()).interactable = true;
+				roomInfo.gameObject.GetComponent<Button>().interactable = true;
 			}
 			else
 			{
 				roomInfo.locked.SetActive( true );
 				roomInfo.unlocked.SetActive( false );
 				roomInfo.trophiesUnlock.text = room.TrophiesRequired.ToString();
-				((Selectable)roomInfo.gameObject.GetComponent<Button>()).interactable = false;
+				roomInfo.gameObject.GetComponent<Button>().interactable = false;
 			}
 			roomIndex++;
 		}
@@ -704,7 +704,7 @@ public class cRoomSelectionView
 				// distanceFromCenter 400, a room at 0 gets 1.0, at 200 gets 0.9 and at 400 gets
 				// 0.8; rooms farther out go below 0.8. distanceFromCenter must not be zero or the
 				// scale is not finite.
-				float scaleFactor = ((float)(distanceFromCenter - distance[i]) / (float)distanceFromCenter * 0.2f) + 0.8f;								
+				float scaleFactor = ((distanceFromCenter - distance[i]) / (float)distanceFromCenter * 0.2f) + 0.8f;								
 				roomTransform.localScale = new Vector3(scaleFactor,scaleFactor,1.0f);
 			}
 		}
@@ -823,11 +823,11 @@ public class cRoomSelectionView
 			// Only the focused room, and only if unlocked, takes clicks.
 			if( i == selectedIndex && isRoomUnLocked(room.TrophiesRequired) )
 			{
-				((Selectable)refRoomSelctionRefs.roomList[i].roomButton).interactable = true;
+				refRoomSelctionRefs.roomList[i].roomButton.interactable = true;
 			}
 			else
 			{
-				((Selectable)refRoomSelctionRefs.roomList[i].roomButton).interactable = false;
+				refRoomSelctionRefs.roomList[i].roomButton.interactable = false;
 			}
 		}
 	}
