@@ -661,7 +661,7 @@ public class cRoomSelectionView
 				roomInfo.prize.text = (Singleton<cPlayer>.Instance.GetCoins() * 2).ToString();
 				roomInfo.prize.text = "Double Your Coins";
 				roomInfo.prize.alignment = TextAnchor.MiddleCenter;
-				roomInfo.entryFees.text=1000.ToString();
+				roomInfo.entryFees.text=kGame.kAllInRoomEntryFees.ToString();
 			}
 			if( isRoomUnLocked(room.TrophiesRequired) )
 			{
