@@ -77,18 +77,18 @@ public class cFacebookInvite : Singleton<cFacebookInvite>
     {
         int coins = 0;
         int currentCount = Singleton<cMasterPrefs>.Instance.FacebookInviteCount;
-        if (currentCount >= 500)
+        if (currentCount >= kFacebook.kMaxInviteCount)
         {
             coins = 0;
         }
-        else if (currentCount + inviteCount > 500)
+        else if (currentCount + inviteCount > kFacebook.kMaxInviteCount)
         {
-            coins = (500 - currentCount) * 500;
-            masterPrefRef.FacebookInviteCount = 500;
+            coins = (kFacebook.kMaxInviteCount - currentCount) * kFacebook.inviteReward;
+            masterPrefRef.FacebookInviteCount = kFacebook.kMaxInviteCount;
         }
         else
         {
-            coins = inviteCount * 500;
+            coins = inviteCount * kFacebook.inviteReward;
             masterPrefRef.FacebookInviteCount += inviteCount;
         }
         // The invite screen closes before payment, even when the reward is zero.
