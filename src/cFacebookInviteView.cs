@@ -59,7 +59,7 @@ public class cFacebookInviteView
         rowObj.rowId = string.Empty + rowModel.Id;
         rowObj.isSelected = false;
         // Matches the 500 coins per invite paid in cFacebookInvite.
-        rowObj.reward = 500;
+        rowObj.reward = kFacebook.inviteReward;
     }
 
     /// <summary>
@@ -198,7 +198,7 @@ public class cFacebookInviteView
     public void UpdateTotalCoins()
     {
         int currentInviteCount = masterPrefRef.FacebookInviteCount;
-        if (currentInviteCount >= 500)
+        if (currentInviteCount >= kFacebook.kMaxInviteCount)
         {
             facebookInviteRefs.totalCoins.text = string.Empty + 0;
             return;
@@ -210,12 +210,12 @@ public class cFacebookInviteView
             facebookInviteRefs.totalCoins.text = string.Empty + 0;
             return;
         }
-        int rewardReceivePerCount = 500;
+        int rewardReceivePerCount = kFacebook.inviteReward;
         int selectedCount = selectedRows.Count;
         // selectedRowsCount is overwritten here with the payable count, not the selected count.
-        if(currentInviteCount + selectedCount >= 500)
+        if(currentInviteCount + selectedCount >= kFacebook.kMaxInviteCount)
         {
-            selectedRowsCount = 500 - currentInviteCount;
+            selectedRowsCount = kFacebook.kMaxInviteCount - currentInviteCount;
         }
         else
         {
@@ -245,7 +245,7 @@ public class cFacebookInviteView
         {
             return;
         }
-        if(ids.Count > 50)
+        if(ids.Count > kFacebook.BULK_INVITE_COUNT)
         {
             ids = GetRandomIds(ids);
         }
@@ -260,7 +260,7 @@ public class cFacebookInviteView
     private List<string> GetRandomIds(List<string> ids)
     {
         int startNo = UnityEngine.Random.Range(0, ids.Count - 49);
-        int endNo = startNo + 50;
+        int endNo = startNo + kFacebook.BULK_INVITE_COUNT;
         List<string> randomIds = new List<string>();
         for (int i = startNo; i < endNo; i++)
         {
