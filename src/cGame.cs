@@ -1254,9 +1254,8 @@ public class cGame : Singleton<cGame> {
 
 
 	/// <summary>
-	/// Picks how many letters the computer opponent may use. With at least 5 stored player scores,
-	/// "min" holds their integer average, not their minimum. For scores 4, 6, 8, 5, 7 the max is 8
-	/// and the average 30 / 5 = 6; if 6 &gt;= MinimumLetters and 8 &gt; MaximumLetters, the result
+	/// Picks how many letters the computer opponent may use, from at least 5 stored player scores.
+	/// For scores 4, 6, 8, 5, 7 the max is 8 and the integer average 30 / 5 = 6; if 6 &gt;= MinimumLetters and 8 &gt; MaximumLetters, the result
 	/// is 6 or 7 times Multiplier, truncated. The integer Random.Range excludes its upper bound.
 	/// </summary>
 	int GetEngineMaxLetter(int roomID){
@@ -1265,14 +1264,14 @@ public class cGame : Singleton<cGame> {
 
 		List<int> playerLettersScore = Singleton<cMasterPrefs>.Instance.PlayerLetterScore;
 		if (playerLettersScore.Count >= 5){
-			int max, min;
+			int max, average;
 			int total = 0;
 
 			//initializate
-			int value = playerLettersScore[0];
-			total = value;
-			min = value;
-			max = value;
+			int firstScore = playerLettersScore[0];
+			total = firstScore;
+			average = firstScore;
+			max = firstScore;
 
 			for (int i = 1; i < playerLettersScore.Count; i++){
 				if (playerLettersScore[i] > max){
@@ -1280,9 +1279,9 @@ public class cGame : Singleton<cGame> {
 				}
 				total += playerLettersScore[i];
 			}
-			min = total / playerLettersScore.Count;
-			if (min >= roomAiInfo.MinimumLetters && max > roomAiInfo.MaximumLetters){
-				return (int)(UnityEngine.Random.Range(min, max) * roomAiInfo.Multiplier);
+			average = total / playerLettersScore.Count;
+			if (average >= roomAiInfo.MinimumLetters && max > roomAiInfo.MaximumLetters){
+				return (int)(UnityEngine.Random.Range(average, max) * roomAiInfo.Multiplier);
 			}
 		}
 		// Fallback when there are fewer than 5 scores or the thresholds are not met.
