@@ -257,7 +257,7 @@ public class cGame : Singleton<cGame> {
 		else if (betCoins == -1){
 			// An entry fee of -1 stakes all coins but 500. A player holding 2,300 coins bets
 			// 1,800.
-			betCoins = Singleton<cPlayer>.Instance.player.TotalCoins - 500;
+			betCoins = Singleton<cPlayer>.Instance.player.TotalCoins - kGame.kLeaveCoins;
 		}
 		int betTrophies = Singleton<cRoomSelection>.Instance.GetSelectedRoom().TrophiesLost;
 		
@@ -352,11 +352,11 @@ public class cGame : Singleton<cGame> {
 			else if (playerConnectionState == GameConnectionState.Offline){
 				playerDisconnectTime++;
 				if (gameState == GameState.GamePlay){
-					if (playerDisconnectTime > 30){
+					if (playerDisconnectTime > kGame.ReconnectTimeInGamePlay){
 						GamePlayerStateChanged(GameConnectionState.Disconnected);
 					}
 				}else{
-					if (playerDisconnectTime > 10){
+					if (playerDisconnectTime > kGame.PlayerReconnectTime){
 						GamePlayerStateChanged(GameConnectionState.Disconnected);
 					}
 				}
@@ -365,7 +365,7 @@ public class cGame : Singleton<cGame> {
 			else if (opponentConnectionState == GameConnectionState.Offline
 			         && gameState == GameState.GamePlay){
 				opponentDisconnectTime++;
-				if (opponentDisconnectTime > 30){
+				if (opponentDisconnectTime > kGame.opponentDisconnectTime){
 					GameOpponentStateChanged(GameConnectionState.Disconnected);
 				}
 			}
@@ -450,7 +450,7 @@ public class cGame : Singleton<cGame> {
         network.opponentRematchRequest = false;
         rematchStarted = false;
         dialogShown = false;
-		Singleton<cGame>.Instance.StartGame(1f);
+		Singleton<cGame>.Instance.StartGame(kGame.gameStartDelay);
 		// This cancels the pending opponent-load timeout from PlayerGameLoaded.
 		if (waitForOpponentBeforeMatchStartCoroutine != null){
 			StopCoroutine(waitForOpponentBeforeMatchStartCoroutine);
