@@ -126,37 +126,37 @@ public class cPlayer : Singleton<cPlayer>
         
         this.opponent.Name = photonPlayer.name;
 
-        object val;
-        if (photonPlayer.customProperties.TryGetValue("Level", out val))
+        object propertyValue;
+        if (photonPlayer.customProperties.TryGetValue("Level", out propertyValue))
         {
-            this.opponent.Level = (int)val;
+            this.opponent.Level = (int)propertyValue;
         }
 
         // The key is read exactly as spelled and must match the key the opponent's client sets.
         // Values are unboxed as int, so a property stored as another type throws.
-        if (photonPlayer.customProperties.TryGetValue("Tropies", out val))
+        if (photonPlayer.customProperties.TryGetValue("Tropies", out propertyValue))
         {
-            this.opponent.Trophies = (int)val;
+            this.opponent.Trophies = (int)propertyValue;
         }
 
-        if (photonPlayer.customProperties.TryGetValue("GamesWon", out val))
+        if (photonPlayer.customProperties.TryGetValue("GamesWon", out propertyValue))
         {
-            this.opponent.GamesWon = (int)val;
+            this.opponent.GamesWon = (int)propertyValue;
         }
 
-        if (photonPlayer.customProperties.TryGetValue("GamesLost", out val))
+        if (photonPlayer.customProperties.TryGetValue("GamesLost", out propertyValue))
         {
-            this.opponent.GamesLost = (int)val;
+            this.opponent.GamesLost = (int)propertyValue;
         }
 
-        if (photonPlayer.customProperties.TryGetValue("GamesDraw", out val))
+        if (photonPlayer.customProperties.TryGetValue("GamesDraw", out propertyValue))
         {
-            this.opponent.GamesDraw = (int)val;
+            this.opponent.GamesDraw = (int)propertyValue;
         }
 
-        if (photonPlayer.customProperties.TryGetValue("PictureURL", out val))
+        if (photonPlayer.customProperties.TryGetValue("PictureURL", out propertyValue))
         {
-            this.opponent.PictureURL = val.ToString();
+            this.opponent.PictureURL = propertyValue.ToString();
         }
 
         if (!string.IsNullOrEmpty(this.opponent.PictureURL))
@@ -780,15 +780,15 @@ public class cPlayer : Singleton<cPlayer>
         // player, so both devices build the same room name as long as their counters advance
         // together. Spaces are stripped; "Ann B" vs "Cy" on the first rematch gives "AnnBCy1" on
         // both sides.
-        string GetRoomNameForRematch = this.player.Name + this.opponent.Name + this.rematchCounter;
-        return GetRoomNameForRematch.Replace(" ", string.Empty);
+        string roomName = this.player.Name + this.opponent.Name + this.rematchCounter;
+        return roomName.Replace(" ", string.Empty);
     }
 
     public string GetJoinRoomNameForRematch()
     {
         rematchCounter++;
-        string GetRoomNameForRematch = this.opponent.Name + this.player.Name + this.rematchCounter;
-        return GetRoomNameForRematch.Replace(" ", string.Empty);
+        string roomName = this.opponent.Name + this.player.Name + this.rematchCounter;
+        return roomName.Replace(" ", string.Empty);
     }
 
     public void ResetRematchCounter()
