@@ -276,7 +276,7 @@ public class cCardsView
 
 		cardItem.progressText.text = card.NoOfCards + "/" + currentProgress.NoOfCardsRequired;
 		// For example, 3 of 10 gives 0.3. Owning the required count or more fills the bar.
-		cardItem.progress.value = (float)((float)card.NoOfCards / (float)currentProgress.NoOfCardsRequired);
+		cardItem.progress.value = (float)card.NoOfCards / (float)currentProgress.NoOfCardsRequired;
 
 		cardItem.cardImage.SetNativeSize();
 		cardItem.cardImage.gameObject.GetComponent<Button>().enabled = true;
