@@ -391,13 +391,13 @@ public class cCardsView
 
 	public void setScrollContent()
 	{
-		int totalCards = Mathf.CeilToInt(commonCardsCount / 4f) + 
+		int totalRows = Mathf.CeilToInt(commonCardsCount / 4f) + 
                          Mathf.CeilToInt(rareCardsCount / 4f) + 
                          Mathf.CeilToInt(epicCardsCount / 4f) + 
                          Mathf.CeilToInt(legendaryCardsCount / 4f);
 		Rect rt = cardsViewRef.content.rect;
 		// With 10, 7, 5 and 3 cards this is 3 + 2 + 2 + 1 = 8 rows: 8 * 192.5 + 440 + 460 = 2440.
-		rt.height = (totalCards * cellHeight) + 4 * bannerOffset + 140 + 320;
+		rt.height = (totalRows * cellHeight) + 4 * bannerOffset + 140 + 320;
 
 		cardsViewRef.content.sizeDelta = new Vector2 (rt.width, rt.height);
 
