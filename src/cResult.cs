@@ -182,7 +182,7 @@ public class cResult : Singleton<cResult> {
             int entryFeeCoins = Singleton<cEconomyReader>.Instance.RoomList[Singleton<cGame>.Instance.currentSelectedRoomId].EntryFee;
             // A fee of -1 is replaced by 1000 coins before the balance check.
             if (entryFeeCoins == -1) {
-                entryFeeCoins = 1000;
+                entryFeeCoins = kGame.kAllInRoomEntryFees;
             }
 
             if (entryFeeCoins <= Singleton<cPlayer>.Instance.player.TotalCoins) {
