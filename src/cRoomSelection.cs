@@ -108,14 +108,14 @@ public class cRoomSelection : Singleton<cRoomSelection>
 		if (!this.isSelected)
 		{
 			// roomId is used as a list index here, so it must be within RoomList's range.
-			int num = Singleton<cEconomyReader>.Instance.RoomList[roomId].EntryFee;
+			int entryFee = Singleton<cEconomyReader>.Instance.RoomList[roomId].EntryFee;
 			// An entry fee of -1 is checked as 1000 coins.
-			if (num == -1)
+			if (entryFee == -1)
 			{
-				num = 1000;
+				entryFee = 1000;
 			}
 			// Having exactly the fee is enough.
-			if (num <= Singleton<cPlayer>.Instance.player.TotalCoins)
+			if (entryFee <= Singleton<cPlayer>.Instance.player.TotalCoins)
 			{
 				this.SetBlockerActive(true);
                 Singleton<cGameAudio>.Instance.PlaySFX(kAudio.SFX.BookSelectionSfx);
@@ -299,12 +299,12 @@ public class cRoomSelection : Singleton<cRoomSelection>
 	{
 		// Clamped at zero. For example, an end time of 100 with a current time of 130 shows 0, not
 		// -30.
-		int num = unlockEndTime - Singleton<cChest>.Instance.CurrentTime;
-		if (num < 0)
+		int remainingTime = unlockEndTime - Singleton<cChest>.Instance.CurrentTime;
+		if (remainingTime < 0)
 		{
-			num = 0;
+			remainingTime = 0;
 		}
-		return num;
+		return remainingTime;
 	}
 
 	public void SetRemainingFreeChestTime(int unlockEndTime)
@@ -349,7 +349,7 @@ public class cRoomSelection : Singleton<cRoomSelection>
 	{
 		// Spreads the whole fill over about 1.5 s. For example, 5 words gives 0.3 s per step. The
 		// count is greater than zero here, so this never divides by zero.
-		float waitTime = 1.5f / (float)this.pendingCrownChestWordsCount;
+		float waitTime = 1.5f / this.pendingCrownChestWordsCount;
 		while (this.pendingCrownChestWordsCount > 0)
 		{
 			yield return new WaitForSeconds(waitTime);
@@ -367,7 +367,7 @@ public class cRoomSelection : Singleton<cRoomSelection>
 	private float GetCrownChestIncrementValue()
 	{
 		// Each word is worth 1/max of the bar, e.g. 0.1 when max is 10. Max must be non-zero.
-		float result = 1f / (float)Singleton<cChest>.Instance.GetMaxCrownChestWordsCount();
+		float result = 1f / Singleton<cChest>.Instance.GetMaxCrownChestWordsCount();
 		return result;
 	}
 
@@ -395,7 +395,7 @@ public class cRoomSelection : Singleton<cRoomSelection>
 	public void SetCrownChestBarValue(int totalWords)
 	{
 		// For example, 4 words with max 10 gives 0.4.
-		this.roomSelectionView.SetCrownChestBarValue((float)totalWords * this.GetCrownChestIncrementValue());
+		this.roomSelectionView.SetCrownChestBarValue(totalWords * this.GetCrownChestIncrementValue());
 	}
 
 	/// <summary>
@@ -405,10 +405,10 @@ public class cRoomSelection : Singleton<cRoomSelection>
 	public void SetChestRemainingTime()
 	{
 		this.totalUnlockedFreeChest = 0;
-		int num = 0;
+		int freeChestUnlockEndTime = 0;
 		this.totalUnlockedCrownChest = 0;
-		int num2 = 0;
-		int num3 = 0;
+		int crownChestUnlockEndTime = 0;
+		int openCrownChestWordsCount = 0;
 		for (int i = 0; i < this.chestList.Count; i++)
 		{
 			switch (this.chestList[i].Type)
@@ -418,13 +418,13 @@ public class cRoomSelection : Singleton<cRoomSelection>
 				{
 					// 0 means "no locked chest seen yet", so this keeps the earliest unlock time.
 					// A locked chest whose end time is 0 is treated as unset.
-					if (num == 0)
+					if (freeChestUnlockEndTime == 0)
 					{
-						num = this.chestList[i].UnlockEndTime;
+						freeChestUnlockEndTime = this.chestList[i].UnlockEndTime;
 					}
-					else if (num > this.chestList[i].UnlockEndTime)
+					else if (freeChestUnlockEndTime > this.chestList[i].UnlockEndTime)
 					{
-						num = this.chestList[i].UnlockEndTime;
+						freeChestUnlockEndTime = this.chestList[i].UnlockEndTime;
 					}
 				}
 				else if (this.chestList[i].State == mChest.ChestState.Open)
@@ -435,22 +435,22 @@ public class cRoomSelection : Singleton<cRoomSelection>
 			case mChest.ChestType.Crown:
 				if (this.chestList[i].State == mChest.ChestState.Lock)
 				{
-					if (num2 == 0)
+					if (crownChestUnlockEndTime == 0)
 					{
-						num2 = this.chestList[i].UnlockEndTime;
+						crownChestUnlockEndTime = this.chestList[i].UnlockEndTime;
 					}
-					else if (num2 > this.chestList[i].UnlockEndTime)
+					else if (crownChestUnlockEndTime > this.chestList[i].UnlockEndTime)
 					{
-						num2 = this.chestList[i].UnlockEndTime;
+						crownChestUnlockEndTime = this.chestList[i].UnlockEndTime;
 					}
 				}
 				else if (this.chestList[i].State == mChest.ChestState.Open)
 				{
 					this.totalUnlockedCrownChest++;
 					// Keeps the highest word count among open crown chests.
-					if (num3 < this.chestList[i].WordsCount)
+					if (openCrownChestWordsCount < this.chestList[i].WordsCount)
 					{
-						num3 = this.chestList[i].WordsCount;
+						openCrownChestWordsCount = this.chestList[i].WordsCount;
 					}
 				}
 				break;
@@ -512,8 +512,8 @@ public class cRoomSelection : Singleton<cRoomSelection>
 			this.SetFreeChestBtnEnable(false);
 			this.SetFreeChestIconColor(0, true);
 			this.SetFreeChestIconColor(1, true);
-			// With no locked free chest, num stays 0 and the timer shows 0.
-			this.SetRemainingFreeChestTime(num);
+			// With no locked free chest, freeChestUnlockEndTime stays 0 and the timer shows 0.
+			this.SetRemainingFreeChestTime(freeChestUnlockEndTime);
 		}
 		if (this.totalUnlockedCrownChest > 0)
 		{
@@ -522,14 +522,14 @@ public class cRoomSelection : Singleton<cRoomSelection>
 			// cannot overwrite the running fill.
 			if (!this.isCrownWordsAddingAnimRunning)
 			{
-				claimable = Singleton<cChest>.Instance.isCrownChestClaimable(num3);
+				claimable = Singleton<cChest>.Instance.isCrownChestClaimable(openCrownChestWordsCount);
 				if (!this.isCrownChestCompleted && claimable)
 				{
 					this.SetCrownChestCompleted(true);
 				}
 				this.SetCrownChestBtnEnable(true, claimable);
-				this.SetCrownChestBarValue(num3);
-				this.crownChestBarCount = num3;
+				this.SetCrownChestBarValue(openCrownChestWordsCount);
+				this.crownChestBarCount = openCrownChestWordsCount;
 				this.SetCrownChestBarText(this.crownChestBarCount);
 			}
 			if (this.pendingCrownChestWordsCount > 0 && !this.isCrownWordsAddingAnimRunning)
@@ -547,7 +547,7 @@ public class cRoomSelection : Singleton<cRoomSelection>
 				this.SetCrownChestCompleted(false);
 			}
 			this.SetCrownChestBtnEnable(false, false);
-			this.SetRemainingCrownChestTime(num2);
+			this.SetRemainingCrownChestTime(crownChestUnlockEndTime);
 		}
         
 	}
@@ -659,9 +659,9 @@ public class cRoomSelection : Singleton<cRoomSelection>
 			else if (victoryChestAtIndex.State == mChest.ChestState.Open)
 			{
 				Singleton<cGameAudio>.Instance.PlaySFX(kAudio.SFX.ChestPopUp);
-				mChest y = Singleton<cChest>.Instance.ClaimVictoryChest(index);
+				mChest claimedChest = Singleton<cChest>.Instance.ClaimVictoryChest(index);
 				// The open view is shown only if the claim returned this same chest instance.
-				if (victoryChestAtIndex != null && victoryChestAtIndex == y)
+				if (victoryChestAtIndex != null && victoryChestAtIndex == claimedChest)
 				{
 					this.ShowChestOpenView(victoryChestAtIndex);
 				}
@@ -675,22 +675,22 @@ public class cRoomSelection : Singleton<cRoomSelection>
 		// must be at least as long.
 		if (Singleton<cChest>.Instance.PendingVictoryChestRoomIDs.Count > 0)
 		{
-			bool flag = false;
+			bool anyChestPlaced = false;
 			for (int i = 0; i < Singleton<cChest>.Instance.PendingVictoryChestRoomIDs.Count; i++)
 			{
                 
 					ChestsType chestType = Singleton<cChest>.Instance.PendingVictoryChestType[i];
 				int roomId = Singleton<cChest>.Instance.PendingVictoryChestRoomIDs[i];
-				int num = this.roomSelectionView.AddNewVictoryChest(chestType, roomId);
+				int addedVictoryChestIndex = this.roomSelectionView.AddNewVictoryChest(chestType, roomId);
 				// The view returns -1 for a chest it did not place. The blocker is used only if at
 				// least one chest was placed.
-				if (!flag && num != -1)
+				if (!anyChestPlaced && addedVictoryChestIndex != -1)
 				{
-					flag = true;
+					anyChestPlaced = true;
 				}
             
 			}
-			if (flag)
+			if (anyChestPlaced)
 			{
 				this.SetBlockerActive(true);
 				base.StartCoroutine(this.roomSelectionView.EnableBlockerAfterAddingVictoryChest());
