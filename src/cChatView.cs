@@ -93,8 +93,8 @@ public class cChatView : MonoBehaviour {
 			if (i <= selectedChatIndex + 1 && i >= selectedChatIndex - 1) {
 				// An item right at the centre sits at distanceFromCenter*0.1 - 40; one at the
 				// reference offset sits at -40.
-				float scale = (distanceFromCenter - distance [i]) * 0.1f - 40f;
-				chatItem.localPosition = new Vector3 (chatItem.localPosition.x, scale, 1f);
+				float domeY = (distanceFromCenter - distance [i]) * 0.1f - 40f;
+				chatItem.localPosition = new Vector3 (chatItem.localPosition.x, domeY, 1f);
 			}
 		}
 
