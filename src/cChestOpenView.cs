@@ -11,7 +11,7 @@ public class cChestOpenView
 {
 	public rChestOpen chestOpenRefs;
 
-	private GameObject chestOpen = default(GameObject);
+	private GameObject chestOpen;
 	private mChest selectedChest;
 
 	private cChestOpen chestOpenInstance;
