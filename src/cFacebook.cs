@@ -288,7 +288,7 @@ public class cFacebook : Singleton<cFacebook>
         to.ToArray(),
          null,
          null,
-         50,
+         kFacebook.BULK_INVITE_COUNT,
          string.Empty,
         "Lets Play with Fiends",
         appRequestCallback
