@@ -714,10 +714,10 @@ public class cRoomSelection : Singleton<cRoomSelection>
 
     }
 
-	public void SetOpenAnimationDone(bool flag)
+	public void SetOpenAnimationDone(bool done)
 	{
-		this.isOpenAnimDone = flag;
-		if (flag)
+		this.isOpenAnimDone = done;
+		if (done)
 		{
 			// Started by name so StopCoroutine by name can stop it. Unity stops string-started
 			// coroutines only by their string.
