@@ -173,10 +173,10 @@ public class cFacebook : Singleton<cFacebook>
     /// </summary>
     public static string GetStringFromDict(Dictionary<string, object> dict, string key)
     {
-        object obj;
-        if (dict != null && dict.TryGetValue(key, out obj) && obj != null)
+        object value;
+        if (dict != null && dict.TryGetValue(key, out value) && value != null)
         {
-            return obj.ToString();
+            return value.ToString();
         }
         return string.Empty;
     }
