@@ -14,16 +14,16 @@ public class cChestInfo : Singleton<cChestInfo> {
     public void Open(rMarketItem marketItemRef)
     {
         selectedMarketItemRefs = marketItemRef;
-        mChest mChest1 = new mChest();
+        mChest marketChest = new mChest();
         tutorialInstance = Singleton<cTutorial>.Instance;
-        mChest1.State = mChest.ChestState.Open;
-        mChest1.RoomId = marketItemRef.packID;
-        mChest1.Type = mChest.ChestType.Victory;
+        marketChest.State = mChest.ChestState.Open;
+        marketChest.RoomId = marketItemRef.packID;
+        marketChest.Type = mChest.ChestType.Victory;
         // The chest level comes from the pack's bundle ID. int.Parse throws FormatException if
         // that text is not a whole number.
-        mChest1.Level = (mChest.ChestLevel) int.Parse(marketItemRef.packBundleID);
+        marketChest.Level = (mChest.ChestLevel) int.Parse(marketItemRef.packBundleID);
         this.marketChestPrice = int.Parse(marketItemRef.packGemsPrice.text);
-        this.Open(mChest1, this.marketChestPrice, true);
+        this.Open(marketChest, this.marketChestPrice, true);
     }
 
     public void Open(mChest chestObj, int _victoryChestIndex = -1)
