@@ -390,8 +390,8 @@ public class cFiendGestures : Singleton<cFiendGestures>
         // Sobbing also drives the tear animators at 3 and 14, so they are reset too.
         if(animIndex == (int)FiendsAnimIndex.SOBBING)
         {
-            targetAnimators[3].Play("Idle");     // for stop eyes tear left animation
-            targetAnimators[14].Play("Idle");     // for stop eyes tear right animation
+            targetAnimators[kHud.CRYING_CHILD_TEARS_INDEX].Play("Idle");     // for stop eyes tear left animation
+            targetAnimators[kHud.CRYING_CHILD_TEARS_RIGHT_INDEX].Play("Idle");     // for stop eyes tear right animation
         }
     }
 
@@ -425,10 +425,10 @@ public class cFiendGestures : Singleton<cFiendGestures>
                 break;
             case (int)FiendsAnimIndex.SOBBING:
                 targetAnimators[animIndex].Play("Crying", -1, 0);
-                targetAnimators[3].gameObject.SetActive(true);
-                targetAnimators[3].Play("Tears1", -1, 0);
-                targetAnimators[14].gameObject.SetActive(true);
-                targetAnimators[14].Play("Tears1", -1, 0);
+                targetAnimators[kHud.CRYING_CHILD_TEARS_INDEX].gameObject.SetActive(true);
+                targetAnimators[kHud.CRYING_CHILD_TEARS_INDEX].Play("Tears1", -1, 0);
+                targetAnimators[kHud.CRYING_CHILD_TEARS_RIGHT_INDEX].gameObject.SetActive(true);
+                targetAnimators[kHud.CRYING_CHILD_TEARS_RIGHT_INDEX].Play("Tears1", -1, 0);
                 break;
             case (int)FiendsAnimIndex.HAPPY:
                 targetAnimators[animIndex].Play("Dancing2", -1, 0);
