@@ -422,8 +422,8 @@ public class cFiendsMarketView {
 		
 		List<rFiendsPropItem> scrollItems = GetActivePropList (currentSelectedType);
 		for (int i = 0; i < scrollItems.Count; i++) {
-			rFiendsPropItem obj = scrollItems [i];
-			obj.gameObject.SetActive (false);
+			rFiendsPropItem item = scrollItems [i];
+			item.gameObject.SetActive (false);
 		}
 	}
 
