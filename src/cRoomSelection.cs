@@ -112,7 +112,7 @@ public class cRoomSelection : Singleton<cRoomSelection>
 			// An entry fee of -1 is checked as 1000 coins.
 			if (entryFee == -1)
 			{
-				entryFee = 1000;
+				entryFee = kGame.kAllInRoomEntryFees;
 			}
 			// Having exactly the fee is enough.
 			if (entryFee <= Singleton<cPlayer>.Instance.player.TotalCoins)
