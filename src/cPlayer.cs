@@ -776,10 +776,10 @@ public class cPlayer : Singleton<cPlayer>
     {
         // The counter goes up before use, so the first rematch name ends in 1.
         rematchCounter++;
-        // The creator joins player then opponent name and the joiner (723) joins opponent then
-        // player, so both devices build the same room name as long as their counters advance
-        // together. Spaces are stripped; "Ann B" vs "Cy" on the first rematch gives "AnnBCy1" on
-        // both sides.
+        // The creator joins player then opponent name and the joiner, in GetJoinRoomNameForRematch,
+        // joins opponent then player, so both devices build the same room name as long as their
+        // counters advance together. Spaces are stripped; "Ann B" vs "Cy" on the first rematch
+        // gives "AnnBCy1" on both sides.
         string roomName = this.player.Name + this.opponent.Name + this.rematchCounter;
         return roomName.Replace(" ", string.Empty);
     }
